@@ -1,0 +1,430 @@
+using UnityEngine;
+using System.Collections;
+using Firebase.Database;
+using UnityEngine.UI;
+using System.Collections.Generic;
+using UnityEngine.SceneManagement;
+using UnityEngine.SocialPlatforms;
+
+public class FBPlayerInfo : MonoBehaviour
+{  
+    List<Player> playerList = new List<Player>();
+
+    public static int score;
+    public static int mindLevel;
+
+    string loginId;
+
+    // Use this for initialization
+    void Awake()
+    {
+        
+        if (DatabaseManager.sharedInstance.googleLoggedIn)
+        {
+            DealWithMenusGoogle(Social.localUser.authenticated);
+        }
+        else if (DatabaseManager.sharedInstance.fbLoggedIn)
+        {
+            DealWithMenus(FBManager.Instnace.IsLoggedIn);
+        }
+        
+        
+        SaveSugarData();
+
+
+    }
+
+    IEnumerator WaitForSearch()
+    {
+        while (!DatabaseManager.isSearched)
+        {
+            DatabaseManager.sharedInstance.Search();
+            yield return null;
+        }
+
+        SaveSugarData();
+    }
+
+
+
+    void SaveSugarData()
+    {
+
+        if (DatabaseManager.sharedInstance.googleLoggedIn)
+        {
+
+            if (((IUserProfile)Social.localUser).id != null)
+            {
+
+                DatabaseManager.sharedInstance.Search();
+                if (!DatabaseManager.isSearched)
+                {
+                    StartCoroutine(WaitForSearch());
+                    LevelLoader.Instance.OpenLevelLoader();
+                }
+                else
+                {
+                    LevelLoader.Instance.CloseLevelLoader();
+                    if (DatabaseManager.DatabaseId == ((IUserProfile)Social.localUser).id)
+                    {
+                        foreach (GameObject obj in GameObject.FindGameObjectsWithTag("PlayerLevelText"))
+                        {
+                            obj.GetComponent<TMPro.TextMeshProUGUI>().text = DatabaseManager.playerLevel + string.Empty;
+                        }
+                        foreach (GameObject text in GameObject.FindGameObjectsWithTag("Sugars"))
+                        {
+                            text.GetComponent<TMPro.TextMeshProUGUI>().text = DatabaseManager.sugar + string.Empty;
+                        }
+                        foreach (GameObject text in GameObject.FindGameObjectsWithTag("GamePlayed"))
+                        {
+                            text.GetComponent<TMPro.TextMeshProUGUI>().text = DatabaseManager.gamePlayed + string.Empty;
+                        }
+                        foreach (GameObject text in GameObject.FindGameObjectsWithTag("AverageIQ"))
+                        {
+
+                            text.GetComponent<TMPro.TextMeshProUGUI>().text = System.Math.Round(DatabaseManager.averageIQ / DatabaseManager.gamePlayed, 2) + string.Empty;
+                        }
+                        foreach (GameObject text in GameObject.FindGameObjectsWithTag("AverageMemory"))
+                        {
+
+                            text.GetComponent<TMPro.TextMeshProUGUI>().text = System.Math.Round(DatabaseManager.averageMemory / DatabaseManager.gamePlayed, 2) + string.Empty;
+                        }
+                        foreach (GameObject text in GameObject.FindGameObjectsWithTag("OnePieceLeft"))
+                        {
+
+                            text.GetComponent<TMPro.TextMeshProUGUI>().text = DatabaseManager.countOfOnePieceLeft + " times";
+                        }
+
+                    }
+                    else
+                    {
+                        foreach (GameObject text in GameObject.FindGameObjectsWithTag("Sugars"))
+                        {
+                            string googleUid = ((IUserProfile)Social.localUser).id;
+                            Player newPlayer = new Player(googleUid, 1000);
+                            DatabaseManager.sharedInstance.CreateNewPlayer(newPlayer, googleUid);
+                            text.GetComponent<TMPro.TextMeshProUGUI>().text = 1000 + string.Empty;
+
+                        }
+
+
+                        DatabaseManager.sharedInstance.WritePlayerLevel(((IUserProfile)Social.localUser).id, 0, 0);
+                        GPGManager.Instace.SaveHighScore(0);
+                        GameObject.FindGameObjectWithTag("PlayerLevelText").GetComponent<TMPro.TextMeshProUGUI>().text = 0 + string.Empty;
+
+
+                        DatabaseManager.sharedInstance.WriteOnePieceCount(((IUserProfile)Social.localUser).id, 0);
+                        DatabaseManager.sharedInstance.WritePlayerAverageAbility(((IUserProfile)Social.localUser).id, 0, 0);
+                        foreach (GameObject text in GameObject.FindGameObjectsWithTag("OnePieceLeft"))
+                        {
+
+                            text.GetComponent<TMPro.TextMeshProUGUI>().text = 0 + string.Empty;
+
+                        }
+
+                        foreach (GameObject text in GameObject.FindGameObjectsWithTag("GamePlayed"))
+                        {
+                            text.GetComponent<TMPro.TextMeshProUGUI>().text = 0 + string.Empty;
+                        }
+                        foreach (GameObject text in GameObject.FindGameObjectsWithTag("AverageIQ"))
+                        {
+
+                            text.GetComponent<TMPro.TextMeshProUGUI>().text = 0 + string.Empty;
+                        }
+                        foreach (GameObject text in GameObject.FindGameObjectsWithTag("AverageMemory"))
+                        {
+
+                            text.GetComponent<TMPro.TextMeshProUGUI>().text = 0 + string.Empty;
+                        }
+                    }
+                }
+            }
+            else
+            {
+                StartCoroutine(WaitForGoogleIDGoogle());
+            }
+        }
+        else if (DatabaseManager.sharedInstance.fbLoggedIn)
+        {
+            if (FBManager.Instnace.FBId != null)
+            {
+
+                DatabaseManager.sharedInstance.Search();
+                if (!DatabaseManager.isSearched)
+                {
+                    StartCoroutine(WaitForSearch());
+                    LevelLoader.Instance.OpenLevelLoader();
+                }
+                else
+                {
+                    LevelLoader.Instance.CloseLevelLoader();
+                    if (DatabaseManager.DatabaseId == FBManager.Instnace.FBId)
+                    {
+                        foreach (GameObject obj in GameObject.FindGameObjectsWithTag("PlayerLevelText"))
+                        {
+                            obj.GetComponent<TMPro.TextMeshProUGUI>().text = DatabaseManager.playerLevel + string.Empty;
+                        }
+                        foreach (GameObject text in GameObject.FindGameObjectsWithTag("Sugars"))
+                        {
+                            text.GetComponent<TMPro.TextMeshProUGUI>().text = DatabaseManager.sugar + string.Empty;
+                        }
+                        foreach (GameObject text in GameObject.FindGameObjectsWithTag("GamePlayed"))
+                        {
+                            text.GetComponent<TMPro.TextMeshProUGUI>().text = DatabaseManager.gamePlayed + string.Empty;
+                        }
+                        foreach (GameObject text in GameObject.FindGameObjectsWithTag("AverageIQ"))
+                        {
+
+                            text.GetComponent<TMPro.TextMeshProUGUI>().text = System.Math.Round(DatabaseManager.averageIQ / DatabaseManager.gamePlayed, 2) + string.Empty;
+                        }
+                        foreach (GameObject text in GameObject.FindGameObjectsWithTag("AverageMemory"))
+                        {
+
+                            text.GetComponent<TMPro.TextMeshProUGUI>().text = System.Math.Round(DatabaseManager.averageMemory / DatabaseManager.gamePlayed, 2) + string.Empty;
+                        }
+                        foreach (GameObject text in GameObject.FindGameObjectsWithTag("OnePieceLeft"))
+                        {
+
+                            text.GetComponent<TMPro.TextMeshProUGUI>().text = DatabaseManager.countOfOnePieceLeft + " times";
+                        }
+
+                    }
+                    else
+                    {
+                        foreach (GameObject text in GameObject.FindGameObjectsWithTag("Sugars"))
+                        {
+                            string newUid = FBManager.Instnace.FBId;
+                            Player newPlayer = new Player(newUid, 1000);
+                            DatabaseManager.sharedInstance.CreateNewPlayer(newPlayer, newUid);
+                            text.GetComponent<TMPro.TextMeshProUGUI>().text = 1000 + string.Empty;
+
+                        }
+
+
+                        DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, 0, 0);
+                        GameObject.FindGameObjectWithTag("PlayerLevelText").GetComponent<TMPro.TextMeshProUGUI>().text = 0 + string.Empty;
+
+
+                        DatabaseManager.sharedInstance.WriteOnePieceCount(FBManager.Instnace.FBId, 0);
+                        DatabaseManager.sharedInstance.WritePlayerAverageAbility(FBManager.Instnace.FBId, 0, 0);
+                        foreach (GameObject text in GameObject.FindGameObjectsWithTag("OnePieceLeft"))
+                        {
+
+                            text.GetComponent<TMPro.TextMeshProUGUI>().text = 0 + string.Empty;
+
+                        }
+
+                        foreach (GameObject text in GameObject.FindGameObjectsWithTag("GamePlayed"))
+                        {
+                            text.GetComponent<TMPro.TextMeshProUGUI>().text = 0 + string.Empty;
+                        }
+                        foreach (GameObject text in GameObject.FindGameObjectsWithTag("AverageIQ"))
+                        {
+
+                            text.GetComponent<TMPro.TextMeshProUGUI>().text = 0 + string.Empty;
+                        }
+                        foreach (GameObject text in GameObject.FindGameObjectsWithTag("AverageMemory"))
+                        {
+
+                            text.GetComponent<TMPro.TextMeshProUGUI>().text = 0 + string.Empty;
+                        }
+                    }
+                }
+            }
+            else
+            {
+                StartCoroutine(WaitForFBID());
+            }
+        }
+    }
+
+    void DealWithMenus(bool isLoggedIn)
+    {
+        if (isLoggedIn)
+        {
+            if (FBManager.Instnace.ProfileName != null)
+            {
+                foreach (GameObject text in  GameObject.FindGameObjectsWithTag("FBPlayerName"))
+                {
+                    text.GetComponent<TMPro.TextMeshProUGUI>().text = FBManager.Instnace.ProfileName;
+                }
+            }
+            else
+            {
+                StartCoroutine(WaitForProfileName());
+            }
+
+            if (FBManager.Instnace.ProfilePic != null)
+            {
+                foreach (GameObject image in GameObject.FindGameObjectsWithTag("FBPlayerIcon"))
+                {
+                    image.AddComponent<Image>();
+                    Image temp = image.GetComponent<Image>();
+                    temp.sprite = FBManager.Instnace.ProfilePic;
+                }
+            }
+            else
+            {
+                StartCoroutine(WaitForProfilePic());
+            }
+
+        }
+    }
+
+    public void DealWithMenusGoogle(bool isLoggedIn)
+    {
+        if (isLoggedIn)
+        {
+
+            if (((IUserProfile)Social.localUser).userName != null)
+            {
+                foreach (GameObject text in  GameObject.FindGameObjectsWithTag("FBPlayerName"))
+                {
+                    text.GetComponent<TMPro.TextMeshProUGUI>().text = ((IUserProfile)Social.localUser).userName;
+                }
+            }
+            else
+            {
+                StartCoroutine(WaitForProfileNameGoogle());
+            }
+
+
+
+            if (((IUserProfile)Social.localUser).image != null)
+            {
+                foreach (GameObject image in GameObject.FindGameObjectsWithTag("FBPlayerIcon"))
+                {
+                    image.AddComponent<RawImage>();
+                    RawImage temp = image.GetComponent<RawImage>();
+                    temp.texture = ((IUserProfile)Social.localUser).image;
+                }
+            }
+            else
+            {
+                StartCoroutine(WaitForProfilePicGoogle());
+            }
+        }
+    }
+    IEnumerator WaitForGoogleIDGoogle()
+    {
+        while (((IUserProfile)Social.localUser).id == null)
+        {
+            yield return null;
+        }
+
+        SaveSugarData();
+    }
+    IEnumerator WaitForProfileNameGoogle()
+    {
+        while (((IUserProfile)Social.localUser).userName == null)
+        {
+            yield return null;
+        }
+
+        DealWithMenusGoogle(Social.localUser.authenticated);
+    }
+    IEnumerator WaitForProfilePicGoogle()
+    {
+        while (((IUserProfile)Social.localUser).image == null)
+        {
+            yield return null;
+        }
+
+        DealWithMenusGoogle(Social.localUser.authenticated);
+    }
+
+
+
+    public void GetScore(System.Action<List<Player>> completionBlock)
+    {
+
+        List<Player> tmpList = new List<Player>();
+
+        if (DatabaseManager.sharedInstance.fbLoggedIn)
+        {
+            loginId = FBManager.Instnace.FBId;
+        }
+        else if (DatabaseManager.sharedInstance.googleLoggedIn)
+        {
+            loginId = ((IUserProfile)Social.localUser).id;
+        }
+        Router.PlayerWithUID(loginId).Child("scores").GetValueAsync().ContinueWith(task =>
+        {
+
+            DataSnapshot obj = task.Result;
+            foreach (DataSnapshot _obj in obj.Children)
+            {
+                Dictionary<string, object> dictUser = (Dictionary<string, object>)_obj.Value;
+                Player tmpPlayer = new Player(dictUser);
+                tmpList.Add(tmpPlayer);
+            }
+
+
+            completionBlock(tmpList);
+
+
+        });
+
+
+
+
+    }
+    public void SearchScore()
+    {
+        if (FBManager.Instnace.FBId == null)
+        {
+            StartCoroutine(WaitForFBIDScore());
+        }
+        else
+        {
+            GetScore((List<Player> result) =>
+            {
+                playerList = result;
+                foreach (Player tmpEnemy in playerList)
+                {
+                    score = tmpEnemy.score;
+                    mindLevel = tmpEnemy.mindLevel;
+                    Debug.Log("Score:" + score + " Mind Level" + mindLevel);
+
+                }
+            });
+        }
+    }
+
+    IEnumerator WaitForFBID()
+    {
+        while (FBManager.Instnace.FBId == null)
+        {
+            yield return null;
+        }
+
+        SaveSugarData();
+    }
+    IEnumerator WaitForFBIDScore()
+    {
+        while (FBManager.Instnace.FBId == null)
+        {
+            yield return null;
+        }
+
+        SearchScore();
+    }
+    IEnumerator WaitForProfileName()
+    {
+        while (FBManager.Instnace.ProfileName == null)
+        {
+            yield return null;
+        }
+
+        DealWithMenus(FBManager.Instnace.IsLoggedIn);
+    }
+    IEnumerator WaitForProfilePic()
+    {
+        while (FBManager.Instnace.ProfilePic == null)
+        {
+            yield return null;
+        }
+
+        DealWithMenus(FBManager.Instnace.IsLoggedIn);
+    }
+}
