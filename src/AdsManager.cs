@@ -150,7 +150,7 @@ public class AdsManager : PersistentSingleton<AdsManager>
             {
                 uid = Social.localUser.id;
             }
-            Router router = Router.PlayerWithUID(uid);
+            Firebase.Database.DatabaseReference router = Router.PlayerWithUID(uid);
             Dictionary<string, System.Object> childUpdates1 = new Dictionary<string, object>();
             Player player = new Player(uid,(DatabaseManager.sugar += 25));
             Dictionary<string, System.Object> itemdata = player.ToDictionary1();
@@ -160,7 +160,7 @@ public class AdsManager : PersistentSingleton<AdsManager>
             GameObject[] sugarsText = GameObject.FindGameObjectsWithTag("Sugars");
             foreach (GameObject sug in sugarsText)
             {
-                sug.GetComponent<Text>().text = DatabaseManager.sugar + "";
+                sug.GetComponent<TMPro.TextMeshProUGUI>().text = DatabaseManager.sugar + "";
             }
             
         }

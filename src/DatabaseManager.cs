@@ -162,6 +162,7 @@ public class DatabaseManager : MonoBehaviour {
                         isSearched = true;
                     }
                 }
+                isSearched = true;
             }
         });
     }

@@ -106,6 +106,8 @@ public class FBPlayerInfo : MonoBehaviour
                             text.GetComponent<TMPro.TextMeshProUGUI>().text = 1000 + string.Empty;
 
                         }
+                        DatabaseManager.DatabaseId = ((IUserProfile)Social.localUser).id;
+                        DatabaseManager.sugar = 1000;
 
 
                         DatabaseManager.sharedInstance.WritePlayerLevel(((IUserProfile)Social.localUser).id, 0, 0);
@@ -199,6 +201,8 @@ public class FBPlayerInfo : MonoBehaviour
                             text.GetComponent<TMPro.TextMeshProUGUI>().text = 1000 + string.Empty;
 
                         }
+                        DatabaseManager.DatabaseId = FBManager.Instnace.FBId;
+                        DatabaseManager.sugar = 1000;
 
 
                         DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, 0, 0);

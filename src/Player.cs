@@ -73,12 +73,12 @@ public class Player : MonoBehaviour
     }
     public Player(IDictionary<string, object> dict, int s)
     {
-        countOfOnePieceLeft = Convert.ToInt32(dict["Piece1"]);
+        countOfOnePieceLeft = Convert.ToInt32(dict["countOfOnePieceLeft"]);
     }
     public Player(IDictionary<string, object> dict, double s)
     {
-        averageIQ = Convert.ToDouble(dict["TotalIQ"]);
-        averageMemory = Convert.ToDouble(dict["TotalMemory"]);
+        averageIQ = Convert.ToDouble(dict["averageIQ"]);
+        averageMemory = Convert.ToDouble(dict["averageMemory"]);
     }
     public Dictionary<string, object> ToDictionary()
     {

@@ -179,7 +179,7 @@ public class Stage1BoardManager : MonoBehaviour
         gameOverObject.SetActive(true);
         GameObject.Find("NextStage").SetActive(false);
         GameObject.Find("PlayAgain").SetActive(true);
-        UIAudioManager.Instance.GameOverSound();
+        Singleton<UIAudioManager>.s_Instance.GameOverSound();
         gameOverCheck = true;
         GameObject.FindGameObjectWithTag("SuccessfulGameOverLogo").SetActive(false);
         GameObject.FindGameObjectWithTag("StageInfo").GetComponent<TextMeshProUGUI>().text = "Unfortunately, you did not clear the stage";
@@ -198,7 +198,7 @@ public class Stage1BoardManager : MonoBehaviour
         gameOverObject.SetActive(true);
         GameObject.Find("NextStage").SetActive(false);
         GameObject.Find("PlayAgain").SetActive(true);
-        UIAudioManager.Instance.GameOverSound();
+        Singleton<UIAudioManager>.s_Instance.GameOverSound();
         gameOverCheck = true;
         GameObject.FindGameObjectWithTag("SuccessfulGameOverLogo").SetActive(false);
         GameObject.FindGameObjectWithTag("StageInfo").GetComponent<TextMeshProUGUI>().text = "Time's Up \n Unfortunately, you did not clear the stage";
@@ -374,7 +374,7 @@ public class Stage1BoardManager : MonoBehaviour
     //selectedPiece board pices from the board/ player usually select
     private void SelectPiece(int x, int y)
     {
-        UIAudioManager.Instance.MarbleTapSound();
+        Singleton<UIAudioManager>.s_Instance.MarbleTapSound();
         if (m_lastSelectedPiece != null)
             m_lastSelectedPiece.Unselect();
         // out of bounds then fine we dont need any update so just return

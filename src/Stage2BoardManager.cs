@@ -151,7 +151,7 @@ public class Stage2BoardManager : MonoBehaviour
                                 gameOverObject.SetActive(true);
                                 GameObject.Find("NextStage").SetActive(true);
                                 GameObject.Find("PlayAgain").SetActive(false);
-                                UIAudioManager.Instance.GameOverSound();
+                                Singleton<UIAudioManager>.s_Instance.GameOverSound();
                                 PlayerPrefs.SetInt("Stage3", 3);
                                 gameOverCheck = true;
                                 GameObject.FindGameObjectWithTag("UnSuccessfulGameOverLogo").SetActive(false);
@@ -171,7 +171,7 @@ public class Stage2BoardManager : MonoBehaviour
                         gameOverObject.SetActive(true);
                         GameObject.Find("NextStage").SetActive(false);
                         GameObject.Find("PlayAgain").SetActive(true);
-                        UIAudioManager.Instance.GameOverSound();
+                        Singleton<UIAudioManager>.s_Instance.GameOverSound();
                         gameOverCheck = true;
                         GameObject.FindGameObjectWithTag("SuccessfulGameOverLogo").SetActive(false);
                         GameObject.FindGameObjectWithTag("StageInfo").GetComponent<TextMeshProUGUI>().text = "Unfortunately, you did not clear the stage";
@@ -372,7 +372,7 @@ public class Stage2BoardManager : MonoBehaviour
     //selectedPiece board pices from the board/ player usually select
     private void SelectPiece(int x, int y)
     {
-        UIAudioManager.Instance.MarbleTapSound();
+        Singleton<UIAudioManager>.s_Instance.MarbleTapSound();
         if (m_lastSelectedPiece != null)
             m_lastSelectedPiece.Unselect();
         // out of bounds then fine we dont need any update so just return

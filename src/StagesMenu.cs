@@ -59,8 +59,7 @@ public class StagesMenu : MonoBehaviour
     {
         if (DatabaseManager.sugar >= 25)
         {
-            LevelLoader.Instance.OpenLevelLoader();
-
+            Stage5InfoModal.Instance.OpenStage5InfoModal();
         }
         else
         {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using FreeGames;
 using TMPro;
 using System.Collections;
 using UnityEngine.UI;

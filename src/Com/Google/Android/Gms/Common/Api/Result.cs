@@ -5,7 +5,6 @@
  */
 namespace Com.Google.Android.Gms.Common.Api
 {
-    using Status = global::Com.Google.Android.Gms.Common.Api.Status;
 
     /// <summary>A Result is the container for Status and Entit{y,ies} returned by an API method. </summary>
     /// <remarks>

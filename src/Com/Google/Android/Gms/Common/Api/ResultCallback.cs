@@ -4,7 +4,6 @@
  */
 namespace Com.Google.Android.Gms.Common.Api
 {
-    using Result = global::Com.Google.Android.Gms.Common.Api.Result;
 
     /// <summary>A callback interface used to deliver asynchronous results.</summary>
     /// <remarks>

@@ -1,0 +1,29 @@
+/*
+ * Keeps a moving body from passing through colliders: in each physics step it casts from where
+ * the rigidbody was to where it is now, and when a collider lies between, it puts the body back
+ * at the hit point.
+ */
+using UnityEngine;
+
+public class DonotGoThroughThings : MonoBehaviour
+{
+    private Rigidbody myRigidbody;
+    private Vector3 previousPosition;
+
+    void Start()
+    {
+        myRigidbody = GetComponent<Rigidbody>();
+        previousPosition = myRigidbody.position;
+    }
+
+    void FixedUpdate()
+    {
+        Vector3 movement = myRigidbody.position - previousPosition;
+        RaycastHit hitInfo;
+        if (movement.magnitude > 0 && Physics.Raycast(previousPosition, movement, out hitInfo, movement.magnitude))
+        {
+            myRigidbody.position = hitInfo.point;
+        }
+        previousPosition = myRigidbody.position;
+    }
+}
