@@ -43,7 +43,7 @@ public static partial class Scenes
         SelfPopup<DailyBonusModal>("DailyBonusModal", canvas, "Daily bonus: tap to collect 100 sugars", "OpenDailyBonus");
 
         Statistics statistics = SelfPopup<Statistics>("Statistics", canvas, "Statistics", "OpenStatistics");
-        Kit.UText("StagesClearedLabel", statistics.transform, null, "Stages cleared");
+        Kit.Tmp("StagesClearedLabel", statistics.transform, null, "Stages cleared");
         Kit.Tmp("StageClear", statistics.transform, "StageClearText", "0");
 
         FacebookRanking(canvas);
@@ -57,8 +57,8 @@ public static partial class Scenes
         SelfPopup<MoreGamesUI>("MoreGamesUI", canvas, "More games", "OpenMoreGames");
         Youtube(canvas);
 
-        // Music and sound switches; the music plays from this scene's MusicManager, the sounds
-        // from the kept UIAudioManager (tag SoundManager).
+        // Music and sound switches: MusicToggle mutes this scene's MusicManager source (no script
+        // starts its clip), SoundToggle the kept UIAudioManager (tag SoundManager).
         GameObject music = Kit.Obj("MusicManager", null, "MusicManager");
         AudioSource source = music.AddComponent<AudioSource>();
         source.clip = new AudioClip("Music");
@@ -263,7 +263,8 @@ public static partial class Scenes
         ranking.popup = popup;
         Kit.Tmp("Title", popup.transform, null, "Friends ranking");
         Kit.Tmp("FriendName", popup.transform, "FBFriend");
-        Kit.Picture("ProgressCircle1", popup.transform);
+        Image progress = Kit.Picture("ProgressCircle1", popup.transform);
+        Kit.Tmp("Loading", progress.transform, null, "Loading friends");
         ranking.ScoreScrollList = Kit.Obj("ScoreScrollList", popup.transform);
 
         GameObject entry = Engine.MakePrefab(new GameObject("ScoreEntryPanel"));

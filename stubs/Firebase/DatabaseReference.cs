@@ -1,7 +1,8 @@
 /*
  * Stand-in for the Firebase realtime database SDK: a reference to a place in the tree. It keeps only
  * its path and asks FirebaseDatabase for the tree on every call, so a reference kept in a static
- * field still works after the engine is reset. Writes apply at once; the tasks come back completed.
+ * field still works after the engine is reset. Writes apply at once and their tasks come back
+ * completed; a read answers on the next frame.
  */
 using System;
 using System.Collections.Generic;
@@ -69,9 +70,12 @@ namespace Firebase.Database
             return Task.CompletedTask;
         }
 
+        /// <summary>Answers on the next frame with the tree as it is then, local writes made meanwhile included.</summary>
         public Task<DataSnapshot> GetValueAsync()
         {
-            return Task.FromResult(new DataSnapshot(Key, FirebaseDatabase.Read(path)));
+            TaskCompletionSource<DataSnapshot> answer = new TaskCompletionSource<DataSnapshot>();
+            UnityEngine.Engine.Post(() => answer.SetResult(new DataSnapshot(Key, FirebaseDatabase.Read(path))));
+            return answer.Task;
         }
 
         static string[] Join(string[] start, string more)
