@@ -73,10 +73,12 @@ public class Player : MonoBehaviour
     }
     public Player(IDictionary<string, object> dict, int s)
     {
+        fbId = dict["fbId"].ToString();
         countOfOnePieceLeft = Convert.ToInt32(dict["countOfOnePieceLeft"]);
     }
     public Player(IDictionary<string, object> dict, double s)
     {
+        fbId = dict["fbId"].ToString();
         averageIQ = Convert.ToDouble(dict["averageIQ"]);
         averageMemory = Convert.ToDouble(dict["averageMemory"]);
     }

@@ -90,8 +90,26 @@ public abstract class GameTest : IDisposable
                     field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
                 }
             }
-            type.TypeInitializer?.Invoke(null, null);
+            RunInitializer(type);
         }
+    }
+
+    /// <summary>
+    /// Runs the type's static initializer again. ConstructorInfo.Invoke does not rerun an initializer
+    /// that has already run (the static fields would stay null), so it is called from emitted code.
+    /// </summary>
+    static void RunInitializer(Type type)
+    {
+        ConstructorInfo initializer = type.TypeInitializer;
+        if (initializer == null)
+        {
+            return;
+        }
+        System.Reflection.Emit.DynamicMethod rerun = new System.Reflection.Emit.DynamicMethod("Rerun" + type.Name, null, Type.EmptyTypes, type, true);
+        System.Reflection.Emit.ILGenerator il = rerun.GetILGenerator();
+        il.Emit(System.Reflection.Emit.OpCodes.Call, initializer);
+        il.Emit(System.Reflection.Emit.OpCodes.Ret);
+        rerun.Invoke(null, null);
     }
 
     public void Dispose()
