@@ -348,7 +348,10 @@ namespace UnityEngine
         public Vector3 center;
         public Vector3 size = Vector3.one;
 
-        /// <summary>Slab test against the box's world bounds; the distance along the ray, or null (also from inside the box).</summary>
+        /// <summary>
+        /// Slab test against the box's world bounds: the distance along the ray, or null from inside
+        /// the box, along a face, or leaving a face.
+        /// </summary>
         internal float? Intersect(Vector3 origin, Vector3 direction)
         {
             Vector3 scale = transform.localScale;
@@ -365,7 +368,7 @@ namespace UnityEngine
                 inside &= o[i] > min[i] && o[i] < max[i];
                 if (Math.Abs(d[i]) < 1e-7f)
                 {
-                    if (o[i] < min[i] || o[i] > max[i])
+                    if (o[i] <= min[i] || o[i] >= max[i])
                     {
                         return null;
                     }
@@ -375,7 +378,7 @@ namespace UnityEngine
                 float t2 = (max[i] - o[i]) / d[i];
                 near = Math.Max(near, Math.Min(t1, t2));
                 far = Math.Min(far, Math.Max(t1, t2));
-                if (near > far)
+                if (near > far || far <= 0)
                 {
                     return null;
                 }
@@ -392,9 +395,12 @@ namespace UnityEngine
             set { transform.position = value; }
         }
 
+        /// <summary>Moves towards the target, stopping where a collider lies in the way, as the physics step would.</summary>
         public void MovePosition(Vector3 target)
         {
-            transform.position = target;
+            Vector3 move = target - position;
+            RaycastHit hit;
+            transform.position = move.magnitude > 0 && Physics.Raycast(position, move, out hit, move.magnitude) ? hit.point : target;
         }
     }
 
