@@ -14,7 +14,7 @@ public class BoardTests : GameTest
         Assert.Equal(32, Count(pieces));
         Assert.Null(pieces[3, 3]);
 
-        Run("tap 5 3", "tap 3 3");
+        Assert.Contains("Sound: MarbleTap", Run("tap 5 3", "tap 3 3"));
 
         Assert.Null(pieces[5, 3]);
         Assert.Null(pieces[4, 3]);

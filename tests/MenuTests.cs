@@ -67,8 +67,13 @@ public class MenuTests : GameTest
     [Fact]
     public void FirstLoginOnEmptyDatabaseShowsMenuAndPlayTakes25Sugars()
     {
-        SignInWithFacebook();
-        Assert.Contains("Sugars: 1000", host.Look());
+        StartAtLogin();
+        Engine.Frame(() => Find<Button>("FBHolder.FBLogin").onClick.Invoke());
+        // Play as soon as the new player's sugars show, before a search could read them back.
+        for (int frame = 0; frame < 200 && !host.Look().Contains("Sugars: 1000"); frame++)
+        {
+            Engine.Frame();
+        }
 
         Run("click GameSugar.Minus25", "wait 2");
 

@@ -32,12 +32,6 @@ public class AndroidInAppPurchaseManager
         get { return client; }
     }
 
-    /// <summary>The products added so far.</summary>
-    public List<GooglePurchaseTemplate> Products
-    {
-        get { return products; }
-    }
-
     public void AddProduct(string sku)
     {
         if (!products.Exists(p => p.SKU == sku))

@@ -9,13 +9,10 @@ namespace Firebase.Database
 {
     public class DataSnapshot
     {
-        internal DataSnapshot(string key, object value)
+        internal DataSnapshot(object value)
         {
-            Key = key;
             Value = value;
         }
-
-        public string Key { get; }
 
         public object Value { get; }
 
@@ -32,7 +29,7 @@ namespace Firebase.Database
                     keys.Sort(StringComparer.Ordinal);
                     foreach (string key in keys)
                     {
-                        children.Add(new DataSnapshot(key, dict[key]));
+                        children.Add(new DataSnapshot(dict[key]));
                     }
                 }
                 return children;

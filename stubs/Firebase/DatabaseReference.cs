@@ -74,7 +74,7 @@ namespace Firebase.Database
         public Task<DataSnapshot> GetValueAsync()
         {
             TaskCompletionSource<DataSnapshot> answer = new TaskCompletionSource<DataSnapshot>();
-            UnityEngine.Engine.Post(() => answer.SetResult(new DataSnapshot(Key, FirebaseDatabase.Read(path))));
+            UnityEngine.Engine.Post(() => answer.SetResult(new DataSnapshot(FirebaseDatabase.Read(path))));
             return answer.Task;
         }
 

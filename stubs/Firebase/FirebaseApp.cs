@@ -1,6 +1,6 @@
 /*
  * Stand-in for the Firebase core SDK: the default app, and the editor extension that sets the
- * database address (remembered only; the database stand-in is a local file).
+ * database address (ignored: the database stand-in is a local file).
  */
 namespace Firebase
 {
@@ -12,8 +12,6 @@ namespace Firebase
         {
             get { return defaultInstance ?? (defaultInstance = new FirebaseApp()); }
         }
-
-        internal string DatabaseUrl { get; set; }
 
         internal static void ResetStub()
         {
@@ -28,7 +26,6 @@ namespace Firebase.Unity.Editor
     {
         public static void SetEditorDatabaseUrl(this FirebaseApp app, string databaseUrl)
         {
-            app.DatabaseUrl = databaseUrl;
         }
     }
 }

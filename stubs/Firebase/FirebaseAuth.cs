@@ -65,19 +65,16 @@ namespace Firebase.Auth
 
     public class Credential
     {
-        internal Credential(string token)
+        internal Credential()
         {
-            Token = token;
         }
-
-        internal string Token { get; }
     }
 
     public static class FacebookAuthProvider
     {
         public static Credential GetCredential(string accessToken)
         {
-            return new Credential(accessToken);
+            return new Credential();
         }
     }
 }

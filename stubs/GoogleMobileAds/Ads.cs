@@ -28,17 +28,7 @@ namespace GoogleMobileAds.Api
 
     public class AdSize
     {
-        public static readonly AdSize Banner = new AdSize(320, 50);
-
-        public AdSize(int width, int height)
-        {
-            Width = width;
-            Height = height;
-        }
-
-        public int Width { get; private set; }
-
-        public int Height { get; private set; }
+        public static readonly AdSize Banner = new AdSize();
     }
 
     public enum AdPosition
@@ -54,9 +44,6 @@ namespace GoogleMobileAds.Api
 
     public class Reward : EventArgs
     {
-        public string Type { get; set; }
-
-        public double Amount { get; set; }
     }
 
     public class CustomNativeEventArgs : EventArgs
@@ -225,7 +212,7 @@ namespace GoogleMobileAds.Api
             }
             loaded = false;
             Engine.Log("Ad: reward video shown");
-            Reward reward = new Reward { Type = "sugars", Amount = RewardAmount() };
+            Reward reward = new Reward();
             Engine.Post(() =>
             {
                 OnAdOpening?.Invoke(this, EventArgs.Empty);
@@ -239,12 +226,6 @@ namespace GoogleMobileAds.Api
                     });
                 });
             });
-        }
-
-        static double RewardAmount()
-        {
-            string setting = Engine.Setting("ads.rewardAmount");
-            return double.TryParse(setting, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double amount) ? amount : 25;
         }
 
         internal static void ResetStub()

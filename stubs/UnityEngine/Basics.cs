@@ -15,7 +15,6 @@ namespace UnityEngine
     {
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static float timeSinceLevelLoad { get; internal set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1f;
@@ -23,7 +22,7 @@ namespace UnityEngine
 
         internal static void ResetStub()
         {
-            time = deltaTime = unscaledTime = timeSinceLevelLoad = 0;
+            time = deltaTime = timeSinceLevelLoad = 0;
             fixedDeltaTime = 0.02f;
             timeScale = 1f;
             frameCount = 0;
@@ -35,16 +34,12 @@ namespace UnityEngine
             deltaTime = fixedDeltaTime * timeScale;
             time += deltaTime;
             timeSinceLevelLoad += deltaTime;
-            unscaledTime += fixedDeltaTime;
         }
     }
 
     public enum KeyCode
     {
-        None = 0,
-        Escape = 27,
-        Space = 32,
-        Return = 13
+        Escape = 27
     }
 
     public static class Input
@@ -114,11 +109,6 @@ namespace UnityEngine
             Log(string.Format(format, args));
         }
 
-        public static void LogWarning(object message)
-        {
-            Engine.Log("Warning: " + message);
-        }
-
         public static void LogError(object message)
         {
             Engine.Log("Error: " + message);
@@ -132,9 +122,8 @@ namespace UnityEngine
 
     public enum NetworkReachability
     {
-        NotReachable,
-        ReachableViaCarrierDataNetwork,
-        ReachableViaLocalAreaNetwork
+        NotReachable = 0,
+        ReachableViaLocalAreaNetwork = 2
     }
 
     public static class Application

@@ -95,10 +95,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -109,11 +105,6 @@ namespace UnityEngine
         public Transform transform
         {
             get { return (Transform)components[0]; }
-        }
-
-        public GameObject gameObject
-        {
-            get { return this; }
         }
 
         public bool activeSelf
@@ -165,11 +156,6 @@ namespace UnityEngine
                     }
                 }
             }
-        }
-
-        public bool CompareTag(string value)
-        {
-            return tag == value;
         }
 
         public T AddComponent<T>() where T : Component
@@ -248,25 +234,9 @@ namespace UnityEngine
             set { gameObject.name = value; }
         }
 
-        public string tag
-        {
-            get { return gameObject.tag; }
-            set { gameObject.tag = value; }
-        }
-
         public T GetComponent<T>()
         {
             return gameObject.GetComponent<T>();
-        }
-
-        public Component GetComponent(Type type)
-        {
-            return gameObject.GetComponent(type);
-        }
-
-        public bool CompareTag(string value)
-        {
-            return gameObject.tag == value;
         }
     }
 
@@ -297,11 +267,6 @@ namespace UnityEngine
                 }
             }
         }
-
-        public bool isActiveAndEnabled
-        {
-            get { return enabledValue && gameObject.activeInHierarchy; }
-        }
     }
 
     public class MonoBehaviour : Behaviour
@@ -314,23 +279,6 @@ namespace UnityEngine
                 return null;
             }
             return Loop.StartCoroutine(this, routine);
-        }
-
-        public void StopAllCoroutines()
-        {
-            Loop.StopCoroutines(this);
-        }
-
-        public void Invoke(string methodName, float time)
-        {
-            MethodInfo method = Loop.FindMethod(GetType(), methodName);
-            StartCoroutine(InvokeLater(method, time));
-        }
-
-        IEnumerator InvokeLater(MethodInfo method, float time)
-        {
-            yield return new WaitForSeconds(time);
-            method.Invoke(this, null);
         }
 
         public static void print(object message)
@@ -346,7 +294,6 @@ namespace UnityEngine
 
         public Vector3 localPosition;
         public Vector3 localScale = Vector3.one;
-        public Quaternion rotation = Quaternion.identity;
 
         public Vector3 position
         {
@@ -393,11 +340,6 @@ namespace UnityEngine
             }
         }
 
-        public Transform GetChild(int index)
-        {
-            return children[index];
-        }
-
         /// <summary>A direct child by name, active or not.</summary>
         public Transform Find(string n)
         {
@@ -407,11 +349,6 @@ namespace UnityEngine
         public void Translate(float x, float y, float z)
         {
             localPosition += new Vector3(x, y, z);
-        }
-
-        public void Translate(Vector3 translation)
-        {
-            localPosition += translation;
         }
 
         public IEnumerator GetEnumerator()
@@ -451,14 +388,6 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class HideInInspector : Attribute
     {
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class HeaderAttribute : Attribute
-    {
-        public HeaderAttribute(string header)
-        {
-        }
     }
 
     /// <summary>Deep copy of a GameObject tree for Instantiate: fields copied, references inside the copy remapped.</summary>
@@ -503,7 +432,6 @@ namespace UnityEngine
             copy.activeSelfValue = source.activeSelfValue;
             copy.transform.localPosition = source.transform.localPosition;
             copy.transform.localScale = source.transform.localScale;
-            copy.transform.rotation = source.transform.rotation;
             foreach (Component component in source.components)
             {
                 if (component is Transform || component.destroyed)

@@ -343,14 +343,6 @@ namespace UnityEngine
             co.Advance();
             return co;
         }
-
-        internal static void StopCoroutines(MonoBehaviour owner)
-        {
-            foreach (Coroutine co in coroutines.Where(c => c.owner == owner))
-            {
-                co.done = true;
-            }
-        }
     }
 
     /// <summary>Runs queued tasks (script continuations, stand-in callbacks) on the main loop at the start of a frame.</summary>

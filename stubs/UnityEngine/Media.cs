@@ -3,8 +3,8 @@
  * bridge (AndroidJavaClass/AndroidJavaObject). There is no speaker, renderer, network or Java:
  * AudioSource.Play prints the clip's name, animations only keep what was asked of them, textures
  * are blank pixels (the screen reads back blank) that encode to a real PNG, WWW loads file://
- * addresses and fails on any other, and the Java bridge records every call and prints the intents
- * that are started.
+ * addresses and fails on any other, and the Java bridge keeps what is set on an intent and prints
+ * the intents that are started.
  */
 using System;
 using System.Collections.Generic;
@@ -14,21 +14,12 @@ using System.Text;
 
 namespace UnityEngine
 {
-    /// <summary>A sound. Clips here are blank placeholders that only have a name and a length.</summary>
+    /// <summary>A sound. Clips here are blank placeholders that only have a name.</summary>
     public class AudioClip : Object
     {
-        public AudioClip(string name, float length = 1f)
+        public AudioClip(string name)
         {
             this.name = name;
-            this.length = length;
-        }
-
-        /// <summary>Length in seconds.</summary>
-        public float length { get; private set; }
-
-        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
-        {
-            return new AudioClip(name, frequency > 0 ? (float)lengthSamples / frequency : 0f);
         }
     }
 
@@ -39,23 +30,12 @@ namespace UnityEngine
         public bool mute;
         public bool loop;
 
-        bool playing;
-        float started;
-
-        /// <summary>True from Play until Stop or until the clip's length has passed (always, when looping).</summary>
-        public bool isPlaying
-        {
-            get { return playing && (loop || Time.unscaledTime - started < clip.length); }
-        }
-
         public void Play()
         {
             if (clip == null)
             {
                 return;
             }
-            playing = true;
-            started = Time.unscaledTime;
             if (!mute)
             {
                 Engine.Log("Sound: " + clip.name);
@@ -64,7 +44,6 @@ namespace UnityEngine
 
         public void Stop()
         {
-            playing = false;
         }
     }
 
@@ -113,27 +92,12 @@ namespace UnityEngine
             ends = Time.time + duration;
             return true;
         }
-
-        public bool Play(string animation)
-        {
-            return Play();
-        }
-
-        public void Stop()
-        {
-            playing = false;
-        }
     }
 
     public enum TextureFormat
     {
-        Alpha8 = 1,
-        ARGB4444 = 2,
         RGB24 = 3,
-        RGBA32 = 4,
-        ARGB32 = 5,
-        RGB565 = 7,
-        BGRA32 = 14
+        RGBA32 = 4
     }
 
     public class Texture : Object
@@ -165,7 +129,7 @@ namespace UnityEngine
         public TextureFormat format { get; private set; }
 
         /// <summary>Copies the screen rectangle (blank) into the texture at (destX, destY).</summary>
-        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps = true)
+        public void ReadPixels(Rect source, int destX, int destY)
         {
             int w = (int)source.width;
             int h = (int)source.height;
@@ -182,14 +146,10 @@ namespace UnityEngine
         {
         }
 
-        public void Apply(bool updateMipmaps, bool makeNoLongerReadable = false)
-        {
-        }
-
-        /// <summary>A PNG file of the pixels: RGB for formats without alpha, RGBA otherwise.</summary>
+        /// <summary>A PNG file of the pixels: RGB for RGB24, RGBA otherwise.</summary>
         public byte[] EncodeToPNG()
         {
-            bool alpha = format != TextureFormat.RGB24 && format != TextureFormat.RGB565;
+            bool alpha = format != TextureFormat.RGB24;
             int channels = alpha ? 4 : 3;
             int stride = width * channels + 1;
             byte[] raw = new byte[stride * height];
@@ -279,15 +239,11 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-        public Vector2 pivot { get; private set; }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
             Sprite sprite = new Sprite();
             sprite.texture = texture;
-            sprite.rect = rect;
-            sprite.pivot = pivot;
             return sprite;
         }
     }
@@ -307,10 +263,10 @@ namespace UnityEngine
 
     /// <summary>
     /// A download, awaited by yielding it from a coroutine. It finishes on the next frame:
-    /// file:// addresses give the file (bytes, text, texture); any other address fails with
+    /// file:// addresses give the file (as a texture); any other address fails with
     /// error "network unreachable". error is null on success.
     /// </summary>
-    public class WWW : CustomYieldInstruction, IDisposable
+    public class WWW : CustomYieldInstruction
     {
         byte[] data;
 
@@ -324,25 +280,9 @@ namespace UnityEngine
         public bool isDone { get; private set; }
         public string error { get; private set; }
 
-        public float progress
-        {
-            get { return isDone ? 1f : 0f; }
-        }
-
         public override bool keepWaiting
         {
             get { return !isDone; }
-        }
-
-        /// <summary>The file's bytes; empty before the end or on failure.</summary>
-        public byte[] bytes
-        {
-            get { return data ?? new byte[0]; }
-        }
-
-        public string text
-        {
-            get { return Encoding.UTF8.GetString(bytes); }
         }
 
         /// <summary>
@@ -368,10 +308,6 @@ namespace UnityEngine
                 result.name = url;
                 return result;
             }
-        }
-
-        public void Dispose()
-        {
         }
 
         void Finish()
@@ -402,15 +338,12 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// A Java object on the phone. There is no Java here: every call is recorded in Calls (e.g.
-    /// "android.content.Intent.setAction(android.intent.action.SEND)"); an Intent keeps its action,
-    /// type and extras; Uri.parse gives an object whose ToString is the address; startActivity
-    /// prints "Intent started: ..." and adds it to StartedIntents. Other calls return default values.
+    /// A Java object on the phone. There is no Java here: an Intent keeps its action, type and
+    /// extras; Uri.parse gives an object whose ToString is the address; startActivity prints
+    /// "Intent started: ...". Other calls return default values.
     /// </summary>
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
-        static readonly List<string> calls = new List<string>();
-        static readonly List<string> startedIntents = new List<string>();
         static AndroidJavaObject currentActivity;
 
         readonly string className;
@@ -422,91 +355,31 @@ namespace UnityEngine
         public AndroidJavaObject(string className, params object[] args)
         {
             this.className = className;
-            Record("new " + className, args);
-        }
-
-        /// <summary>Marks an object made on the Java side or a class: no constructor call to record.</summary>
-        private protected struct Unrecorded
-        {
-        }
-
-        private protected AndroidJavaObject(Unrecorded unrecorded, string className)
-        {
-            this.className = className;
-        }
-
-        /// <summary>Every call made on Java objects and classes, in order.</summary>
-        public static IReadOnlyList<string> Calls
-        {
-            get { return calls; }
-        }
-
-        /// <summary>Every intent started, as printed after "Intent started: ".</summary>
-        public static IReadOnlyList<string> StartedIntents
-        {
-            get { return startedIntents; }
-        }
-
-        public string ClassName
-        {
-            get { return className; }
         }
 
         internal static void ResetStub()
         {
-            calls.Clear();
-            startedIntents.Clear();
             currentActivity = null;
         }
 
         public void Call(string methodName, params object[] args)
         {
-            Record(className + "." + methodName, args);
             Invoke(methodName, args);
         }
 
         public ReturnType Call<ReturnType>(string methodName, params object[] args)
         {
-            Record(className + "." + methodName, args);
             return Cast<ReturnType>(Invoke(methodName, args));
-        }
-
-        public void CallStatic(string methodName, params object[] args)
-        {
-            Record(className + "." + methodName, args);
-            InvokeStatic(methodName, args);
         }
 
         public ReturnType CallStatic<ReturnType>(string methodName, params object[] args)
         {
-            Record(className + "." + methodName, args);
             return Cast<ReturnType>(InvokeStatic(methodName, args));
-        }
-
-        public FieldType Get<FieldType>(string fieldName)
-        {
-            Record(className + "." + fieldName, null);
-            return default(FieldType);
-        }
-
-        public void Set<FieldType>(string fieldName, FieldType val)
-        {
-            Record(className + "." + fieldName + " =", new object[] { val });
         }
 
         public FieldType GetStatic<FieldType>(string fieldName)
         {
-            Record(className + "." + fieldName, null);
             return Cast<FieldType>(StaticField(fieldName));
-        }
-
-        public void SetStatic<FieldType>(string fieldName, FieldType val)
-        {
-            Record(className + "." + fieldName + " =", new object[] { val });
-        }
-
-        public void Dispose()
-        {
         }
 
         public override string ToString()
@@ -542,9 +415,7 @@ namespace UnityEngine
             }
             if (methodName == "startActivity" && first is AndroidJavaObject intent)
             {
-                string described = intent.DescribeIntent();
-                startedIntents.Add(described);
-                Engine.Log("Intent started: " + described);
+                Engine.Log("Intent started: " + intent.DescribeIntent());
                 return null;
             }
             if (methodName == "toString")
@@ -558,7 +429,7 @@ namespace UnityEngine
         {
             if (className == "android.net.Uri" && methodName == "parse" && args != null && args.Length > 0)
             {
-                AndroidJavaObject uri = new AndroidJavaObject(new Unrecorded(), "android.net.Uri");
+                AndroidJavaObject uri = new AndroidJavaObject("android.net.Uri");
                 uri.address = args[0] as string;
                 return uri;
             }
@@ -582,7 +453,7 @@ namespace UnityEngine
             {
                 if (currentActivity == null)
                 {
-                    currentActivity = new AndroidJavaObject(new Unrecorded(), "com.unity3d.player.UnityPlayerActivity");
+                    currentActivity = new AndroidJavaObject("com.unity3d.player.UnityPlayerActivity");
                 }
                 return currentActivity;
             }
@@ -613,27 +484,12 @@ namespace UnityEngine
         {
             return value is ReturnType typed ? typed : default(ReturnType);
         }
-
-        static void Record(string call, object[] args)
-        {
-            if (args == null)
-            {
-                calls.Add(call);
-                return;
-            }
-            List<string> shown = new List<string>();
-            foreach (object arg in args)
-            {
-                shown.Add(arg == null ? "null" : arg.ToString());
-            }
-            calls.Add(call + "(" + string.Join(", ", shown) + ")");
-        }
     }
 
     /// <summary>A Java class, for its static fields and methods.</summary>
     public class AndroidJavaClass : AndroidJavaObject
     {
-        public AndroidJavaClass(string className) : base(new Unrecorded(), className)
+        public AndroidJavaClass(string className) : base(className)
         {
         }
     }

@@ -34,11 +34,6 @@ namespace UnityEngine
             return !(a == b);
         }
 
-        public static implicit operator Vector2(Vector3 v)
-        {
-            return new Vector2(v.x, v.y);
-        }
-
         public override bool Equals(object other)
         {
             return other is Vector2 v && v == this;
@@ -87,9 +82,7 @@ namespace UnityEngine
 
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-        public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-        public static Vector3 operator *(float d, Vector3 a) { return a * d; }
         public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
 
         public static bool operator ==(Vector3 a, Vector3 b)
@@ -102,20 +95,10 @@ namespace UnityEngine
             return !(a == b);
         }
 
-        public static implicit operator Vector3(Vector2 v)
-        {
-            return new Vector3(v.x, v.y, 0);
-        }
-
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
         {
             t = Mathf.Clamp01(t);
             return a + (b - a) * t;
-        }
-
-        public static float Distance(Vector3 a, Vector3 b)
-        {
-            return (a - b).magnitude;
         }
 
         public override bool Equals(object other)
@@ -147,11 +130,6 @@ namespace UnityEngine
             this.y = y;
             this.z = z;
             this.w = w;
-        }
-
-        public static Quaternion identity
-        {
-            get { return new Quaternion(0, 0, 0, 1); }
         }
 
         /// <summary>Rotation by z, then x, then y degrees, as Unity composes Euler angles.</summary>
@@ -186,10 +164,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public static int Abs(int value) { return Math.Abs(value); }
-        public static float Abs(float value) { return Math.Abs(value); }
         public static float Clamp01(float value) { return Math.Clamp(value, 0f, 1f); }
-        public static float Clamp(float value, float min, float max) { return Math.Clamp(value, min, max); }
-        public static int Clamp(int value, int min, int max) { return Math.Clamp(value, min, max); }
     }
 
     public struct Color
@@ -199,12 +174,12 @@ namespace UnityEngine
         public float b;
         public float a;
 
-        public Color(float r, float g, float b, float a = 1f)
+        public Color(float r, float g, float b)
         {
             this.r = r;
             this.g = g;
             this.b = b;
-            this.a = a;
+            a = 1f;
         }
 
         public static Color red { get { return new Color(1, 0, 0); } }
@@ -220,15 +195,11 @@ namespace UnityEngine
 
     public struct Rect
     {
-        public float x;
-        public float y;
         public float width;
         public float height;
 
         public Rect(float x, float y, float width, float height)
         {
-            this.x = x;
-            this.y = y;
             this.width = width;
             this.height = height;
         }
@@ -249,9 +220,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
-        public Collider collider { get; internal set; }
-        public Transform transform { get { return collider.transform; } }
     }
 
     /// <summary>A camera looking straight down (-y); 100 screen pixels are one world unit.</summary>
@@ -331,7 +299,7 @@ namespace UnityEngine
                 if (t.HasValue && t.Value <= maxDistance && t.Value < best)
                 {
                     best = t.Value;
-                    hitInfo = new RaycastHit { point = origin + direction * t.Value, distance = t.Value, collider = box };
+                    hitInfo = new RaycastHit { point = origin + direction * t.Value };
                 }
             }
             return best != float.MaxValue;

@@ -18,24 +18,9 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
 
-        public int listenerCount
-        {
-            get { return listeners.Count; }
-        }
-
         public void AddListener(UnityAction call)
         {
             listeners.Add(call);
-        }
-
-        public void RemoveListener(UnityAction call)
-        {
-            listeners.Remove(call);
-        }
-
-        public void RemoveAllListeners()
-        {
-            listeners.Clear();
         }
 
         public void Invoke()
@@ -52,24 +37,9 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
 
-        public int listenerCount
-        {
-            get { return listeners.Count; }
-        }
-
         public void AddListener(UnityAction<T0> call)
         {
             listeners.Add(call);
-        }
-
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            listeners.Remove(call);
-        }
-
-        public void RemoveAllListeners()
-        {
-            listeners.Clear();
         }
 
         public void Invoke(T0 arg0)
@@ -214,31 +184,15 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
-        public class SliderEvent : UnityEvent<float>
-        {
-        }
-
-        public SliderEvent onValueChanged = new SliderEvent();
-
-        public float minValue = 0f;
-
         public float maxValue = 1f;
 
         float current;
 
-        /// <summary>Kept between minValue and maxValue; a new value calls onValueChanged.</summary>
+        /// <summary>Kept between 0 and maxValue.</summary>
         public float value
         {
             get { return current; }
-            set
-            {
-                float clamped = value < minValue ? minValue : value > maxValue ? maxValue : value;
-                if (current != clamped)
-                {
-                    current = clamped;
-                    onValueChanged.Invoke(clamped);
-                }
-            }
+            set { current = value < 0f ? 0f : value > maxValue ? maxValue : value; }
         }
     }
 }
