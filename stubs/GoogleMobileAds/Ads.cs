@@ -99,13 +99,10 @@ namespace GoogleMobileAds.Api
         }
     }
 
-    public class InterstitialAd
+    /// <summary>A full-screen ad: loaded once, used up by showing it.</summary>
+    public abstract class FullScreenAd
     {
         bool loaded;
-
-        public InterstitialAd(string adUnitId)
-        {
-        }
 
         public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
@@ -113,7 +110,7 @@ namespace GoogleMobileAds.Api
         public event EventHandler<EventArgs> OnAdClosed;
         public event EventHandler<EventArgs> OnAdLeavingApplication;
 
-        public void LoadAd(AdRequest request)
+        protected void Load()
         {
             bool online = AdNetwork.Online;
             Engine.Post(() =>
@@ -135,27 +132,47 @@ namespace GoogleMobileAds.Api
             return loaded;
         }
 
-        public void Show()
+        /// <summary>When loaded: prints the line, then opening, what plays, and closed, one frame apart.</summary>
+        protected void Show(string line, Action plays)
         {
             if (!loaded)
             {
                 return;
             }
             loaded = false;
-            Engine.Log("Ad: interstitial shown");
+            Engine.Log(line);
             Engine.Post(() =>
             {
                 OnAdOpening?.Invoke(this, EventArgs.Empty);
-                Engine.Post(() => OnAdClosed?.Invoke(this, EventArgs.Empty));
+                Engine.Post(() =>
+                {
+                    plays();
+                    Engine.Post(() => OnAdClosed?.Invoke(this, EventArgs.Empty));
+                });
             });
         }
     }
 
-    public class RewardBasedVideoAd
+    public class InterstitialAd : FullScreenAd
+    {
+        public InterstitialAd(string adUnitId)
+        {
+        }
+
+        public void LoadAd(AdRequest request)
+        {
+            Load();
+        }
+
+        public void Show()
+        {
+            Show("Ad: interstitial shown", () => { });
+        }
+    }
+
+    public class RewardBasedVideoAd : FullScreenAd
     {
         static RewardBasedVideoAd instance;
-
-        bool loaded;
 
         RewardBasedVideoAd()
         {
@@ -173,58 +190,21 @@ namespace GoogleMobileAds.Api
             }
         }
 
-        public event EventHandler<EventArgs> OnAdLoaded;
-        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
-        public event EventHandler<EventArgs> OnAdOpening;
         public event EventHandler<EventArgs> OnAdStarted;
         public event EventHandler<Reward> OnAdRewarded;
-        public event EventHandler<EventArgs> OnAdClosed;
-        public event EventHandler<EventArgs> OnAdLeavingApplication;
 
         public void LoadAd(AdRequest request, string adUnitId)
         {
-            bool online = AdNetwork.Online;
-            Engine.Post(() =>
-            {
-                if (online)
-                {
-                    loaded = true;
-                    OnAdLoaded?.Invoke(this, EventArgs.Empty);
-                }
-                else
-                {
-                    OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = AdNetwork.NoNetwork });
-                }
-            });
-        }
-
-        public bool IsLoaded()
-        {
-            return loaded;
+            Load();
         }
 
         /// <summary>Plays the video: opening, started, rewarded, closed, one frame apart.</summary>
         public void Show()
         {
-            if (!loaded)
+            Show("Ad: reward video shown", () =>
             {
-                return;
-            }
-            loaded = false;
-            Engine.Log("Ad: reward video shown");
-            Reward reward = new Reward();
-            Engine.Post(() =>
-            {
-                OnAdOpening?.Invoke(this, EventArgs.Empty);
-                Engine.Post(() =>
-                {
-                    OnAdStarted?.Invoke(this, EventArgs.Empty);
-                    Engine.Post(() =>
-                    {
-                        OnAdRewarded?.Invoke(this, reward);
-                        Engine.Post(() => OnAdClosed?.Invoke(this, EventArgs.Empty));
-                    });
-                });
+                OnAdStarted?.Invoke(this, EventArgs.Empty);
+                Engine.Post(() => OnAdRewarded?.Invoke(this, new Reward()));
             });
         }
 
