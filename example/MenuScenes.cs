@@ -4,7 +4,6 @@
  */
 using System;
 using System.Linq;
-using System.Reflection;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Events;
@@ -62,7 +61,6 @@ public static partial class Scenes
         GameObject music = Kit.Obj("MusicManager", null, "MusicManager");
         AudioSource source = music.AddComponent<AudioSource>();
         source.clip = new AudioClip("Music");
-        source.loop = true;
         ButtonToggler toggler = Kit.Script<ButtonToggler>("ButtonToggler", canvas);
         toggler.gameMusic = Kit.Toggle("ButtonToggler.MusicToggle", toggler.transform, toggler.MusicToggle);
         toggler.gameSound = Kit.Toggle("ButtonToggler.SoundToggle", toggler.transform, toggler.SoundToggle);
@@ -328,7 +326,7 @@ public static partial class Scenes
     /// <summary>Handler buttons: those named in onScreen under screen, the rest under popup.</summary>
     static void Split(MonoBehaviour script, Transform screen, Transform popup, params string[] onScreen)
     {
-        string[] others = Handlers(script).Where(h => !onScreen.Contains(h)).ToArray();
+        string[] others = Kit.Handlers(script).Select(h => h.Name).Where(h => !onScreen.Contains(h)).ToArray();
         Kit.Buttons(script, screen, others);
         Kit.Buttons(script, popup, onScreen);
     }
@@ -349,15 +347,5 @@ public static partial class Scenes
             }
         }
         return null;
-    }
-
-    /// <summary>The names of the public no-argument void handlers that the script's class declares (as Kit.Buttons picks them).</summary>
-    static string[] Handlers(MonoBehaviour script)
-    {
-        return script.GetType()
-            .GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly)
-            .Where(m => m.ReturnType == typeof(void) && m.GetParameters().Length == 0 && !m.IsSpecialName)
-            .Select(m => m.Name)
-            .ToArray();
     }
 }

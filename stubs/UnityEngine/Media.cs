@@ -28,7 +28,6 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool mute;
-        public bool loop;
 
         public void Play()
         {

@@ -1,7 +1,8 @@
 /*
  * Stand-in for Unity's maths, camera and physics: vectors, Quaternion.Euler, colours, a camera
  * looking straight down whose ScreenPointToRay and WorldToScreenPoint invert each other, BoxCollider
- * raycasts on layers, Rigidbody, Renderer and Material.
+ * raycasts on layers, a Rigidbody whose moves stop at the first collider in the way, Renderer and
+ * Material.
  */
 using System;
 using System.Linq;
