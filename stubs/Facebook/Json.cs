@@ -29,7 +29,7 @@ namespace Facebook.MiniJSON
             }
         }
 
-        static object FromElement(JsonElement element)
+        internal static object FromElement(JsonElement element)
         {
             switch (element.ValueKind)
             {

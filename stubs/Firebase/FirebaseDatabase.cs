@@ -116,49 +116,7 @@ namespace Firebase.Database
         {
             using (JsonDocument document = JsonDocument.Parse(json))
             {
-                return FromElement(document.RootElement);
-            }
-        }
-
-        static object FromElement(JsonElement element)
-        {
-            switch (element.ValueKind)
-            {
-                case JsonValueKind.Object:
-                    Dictionary<string, object> dict = new Dictionary<string, object>();
-                    foreach (JsonProperty property in element.EnumerateObject())
-                    {
-                        object value = FromElement(property.Value);
-                        if (value != null)
-                        {
-                            dict[property.Name] = value;
-                        }
-                    }
-                    return dict.Count > 0 ? dict : null;
-                case JsonValueKind.Array:
-                    Dictionary<string, object> items = new Dictionary<string, object>();
-                    int index = 0;
-                    foreach (JsonElement item in element.EnumerateArray())
-                    {
-                        object value = FromElement(item);
-                        if (value != null)
-                        {
-                            items[index.ToString(CultureInfo.InvariantCulture)] = value;
-                        }
-                        index++;
-                    }
-                    return items.Count > 0 ? items : null;
-                case JsonValueKind.Number:
-                    long whole;
-                    return element.TryGetInt64(out whole) ? (object)whole : element.GetDouble();
-                case JsonValueKind.String:
-                    return element.GetString();
-                case JsonValueKind.True:
-                    return true;
-                case JsonValueKind.False:
-                    return false;
-                default:
-                    return null;
+                return Normalize(Facebook.MiniJSON.Json.FromElement(document.RootElement));
             }
         }
 
