@@ -40,7 +40,7 @@ public class GameOverManager : MonoBehaviour
     float iqLevelStarDistance;
     float memoryAbilityStarDistance;
 
-    static int playerLevel;
+    static int playerLevel { get { return DatabaseManager.playerLevel; } set { DatabaseManager.playerLevel = value; } }
     Player player;
 
     float timeToWaitForIQ = 0.05f;

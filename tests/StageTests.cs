@@ -132,6 +132,10 @@ public class StageTests : GameTest
         Assert.Equal(108.8, stored["playerAbilities"].GetValue<double>(), 3);
         Assert.Equal(17, stored["averageIQ"].GetValue<double>(), 3);
         Assert.Equal(19, stored["averageMemory"].GetValue<double>(), 3);
+
+        Run("click GameOver.GotoFBMenu", "wait 1");
+        Assert.Equal("FBMainMenu", Scene);
+        Assert.Contains("PlayerLevel: 1\n", host.Look());
     }
 
     // GameOverManager rules: the many-marbles band, level 1 from 100 abilities on, a level's
