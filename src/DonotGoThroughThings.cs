@@ -1,7 +1,7 @@
 /*
  * Keeps a moving body from passing through colliders: in each physics step it casts from where
  * the rigidbody was to where it is now, and when a collider lies between, it puts the body back
- * at the hit point.
+ * just short of the hit point, so that it stays outside the collider.
  */
 using UnityEngine;
 
@@ -22,7 +22,7 @@ public class DonotGoThroughThings : MonoBehaviour
         RaycastHit hitInfo;
         if (movement.magnitude > 0 && Physics.Raycast(previousPosition, movement, out hitInfo, movement.magnitude))
         {
-            myRigidbody.position = hitInfo.point;
+            myRigidbody.position = hitInfo.point - movement.normalized * 0.001f;
         }
         previousPosition = myRigidbody.position;
     }

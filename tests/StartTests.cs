@@ -232,7 +232,7 @@ public class StartTests : GameTest
             .Select(o => o.transform).ToList();
         Assert.Equal(2, marbles.Count);
 
-        foreach (string tilt in new[] { "tilt 1 0 0", "tilt 0 1 0" })
+        foreach (string tilt in new[] { "tilt 1 0 0", "tilt 0 1 0", "tilt 0 0 -1", "tilt 0 0 1" })
         {
             Vector3[] before = marbles.Select(m => m.position).ToArray();
             Run(tilt, "wait 2");

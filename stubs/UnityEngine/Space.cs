@@ -1,8 +1,8 @@
 /*
  * Stand-in for Unity's maths, camera and physics: vectors, Quaternion.Euler, colours, a camera
  * looking straight down whose ScreenPointToRay and WorldToScreenPoint invert each other, BoxCollider
- * raycasts on layers, a Rigidbody whose moves stop at the first collider in the way, Renderer and
- * Material.
+ * raycasts on layers, a Rigidbody whose moves stop just short of the first collider in the way,
+ * Renderer and Material.
  */
 using System;
 using System.Linq;
@@ -364,12 +364,19 @@ namespace UnityEngine
             set { transform.position = value; }
         }
 
-        /// <summary>Moves towards the target, stopping where a collider lies in the way, as the physics step would.</summary>
+        /// <summary>How far short of a collider a move stops, so that the body stays outside its box despite rounding.</summary>
+        const float Skin = 0.001f;
+
+        /// <summary>Moves towards the target, stopping just short of a collider in the way, as the physics step would.</summary>
         public void MovePosition(Vector3 target)
         {
             Vector3 move = target - position;
             RaycastHit hit;
-            transform.position = move.magnitude > 0 && Physics.Raycast(position, move, out hit, move.magnitude) ? hit.point : target;
+            if (move.magnitude > 0 && Physics.Raycast(position, move, out hit, move.magnitude + Skin))
+            {
+                target = position + move.normalized * Math.Min(move.magnitude, (hit.point - position).magnitude - Skin);
+            }
+            transform.position = target;
         }
     }
 
