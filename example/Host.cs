@@ -171,6 +171,10 @@ public class Host
                 text.Append("  [").Append(go.name).Append(toggle.isOn ? " on]" : " off]").Append(toggle.CanBeClicked() ? "" : " (not clickable)").Append('\n');
             }
         }
+        foreach (AudioSource source in active.Select(o => o.GetComponent<AudioSource>()).Where(s => s != null && s.isPlaying))
+        {
+            text.Append("  Playing: ").Append(source.clip.name).Append(source.mute ? " (muted)" : "").Append('\n');
+        }
         AppendBoard(text, active);
         return text.ToString();
     }

@@ -56,11 +56,12 @@ public static partial class Scenes
         SelfPopup<MoreGamesUI>("MoreGamesUI", canvas, "More games", "OpenMoreGames");
         Youtube(canvas);
 
-        // Music and sound switches: MusicToggle mutes this scene's MusicManager source (no script
-        // starts its clip), SoundToggle the kept UIAudioManager (tag SoundManager).
+        // Music and sound switches: MusicToggle mutes this scene's MusicManager source (it plays
+        // on load and loops), SoundToggle the kept UIAudioManager (tag SoundManager).
         GameObject music = Kit.Obj("MusicManager", null, "MusicManager");
         AudioSource source = music.AddComponent<AudioSource>();
         source.clip = new AudioClip("Music");
+        source.loop = true;
         ButtonToggler toggler = Kit.Script<ButtonToggler>("ButtonToggler", canvas);
         toggler.gameMusic = Kit.Toggle("ButtonToggler.MusicToggle", toggler.transform, toggler.MusicToggle);
         toggler.gameSound = Kit.Toggle("ButtonToggler.SoundToggle", toggler.transform, toggler.SoundToggle);
@@ -219,7 +220,9 @@ public static partial class Scenes
         TextMeshProUGUI timer = Kit.Tmp("Timer", canvas, null, "Timer\n00:00:0");
         if (timerSound)
         {
-            timer.gameObject.AddComponent<AudioSource>().clip = new AudioClip("TimerWarning");
+            AudioSource warning = timer.gameObject.AddComponent<AudioSource>();
+            warning.clip = new AudioClip("TimerWarning");
+            warning.playOnAwake = false;
         }
         Kit.Tmp("Score", canvas, "score", "Score\n0");
         Kit.Tmp("PiecesLeft", canvas, "piecesLeft", "Left\n32");

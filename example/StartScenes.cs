@@ -147,6 +147,7 @@ public static partial class Scenes
     static void StartSoundManager()
     {
         UIAudioManager audio = Kit.Script<UIAudioManager>("UIAudioManager", null, "SoundManager");
+        audio.GetComponent<AudioSource>().playOnAwake = false;
         Kit.Clips(audio);
     }
 

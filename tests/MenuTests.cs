@@ -293,14 +293,14 @@ public class MenuTests : GameTest
     [Fact]
     public void MusicAndSoundTogglesMuteTheirSources()
     {
-        SignInWithFacebook();
-        AudioSource music = GameObject.FindGameObjectWithTag("MusicManager").GetComponent<AudioSource>();
+        Assert.Single(SignInWithFacebook().Split('\n'), line => line == "Sound: Music");
         AudioSource sound = GameObject.FindGameObjectWithTag("SoundManager").GetComponent<AudioSource>();
+        Assert.Contains("Playing: Music\n", host.Look());
 
         Run("click ButtonToggler.MusicToggle");
-        Assert.True(music.mute);
+        Assert.Contains("Playing: Music (muted)\n", host.Look());
         Run("click ButtonToggler.MusicToggle");
-        Assert.False(music.mute);
+        Assert.Contains("Playing: Music\n", host.Look());
 
         Run("click ButtonToggler.SoundToggle");
         Assert.True(sound.mute);

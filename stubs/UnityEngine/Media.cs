@@ -23,11 +23,27 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>The speaker: Play prints "Sound: NAME" unless muted or without a clip.</summary>
+    /// <summary>
+    /// The speaker: Play prints "Sound: NAME" unless muted or without a clip. With playOnAwake it
+    /// plays when its object becomes active.
+    /// </summary>
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
         public bool mute;
+        public bool playOnAwake = true;
+        public bool loop;
+
+        /// <summary>From Play until Stop, for a looping source: a blank clip without loop ends at once.</summary>
+        public bool isPlaying { get; private set; }
+
+        void OnEnable()
+        {
+            if (playOnAwake)
+            {
+                Play();
+            }
+        }
 
         public void Play()
         {
@@ -35,6 +51,7 @@ namespace UnityEngine
             {
                 return;
             }
+            isPlaying = loop;
             if (!mute)
             {
                 Engine.Log("Sound: " + clip.name);
@@ -43,6 +60,7 @@ namespace UnityEngine
 
         public void Stop()
         {
+            isPlaying = false;
         }
     }
 
