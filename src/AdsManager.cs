@@ -40,7 +40,11 @@ public class AdsManager : PersistentSingleton<AdsManager>
     private void RequestInterstitial()
     {
         string adUnitId = "ADMOB_INTERSTITIAL_UNIT_ID";
-        // Initialize an InterstitialAd.
+        // Free the previous InterstitialAd, then initialize a new one.
+        if (this.interstitial != null)
+        {
+            this.interstitial.Destroy();
+        }
         this.interstitial = new InterstitialAd(adUnitId);
 
         this.interstitial.OnAdLoaded += this.HandleOnAdLoaded;
@@ -101,6 +105,10 @@ public class AdsManager : PersistentSingleton<AdsManager>
     {
         bannerView.Destroy();
         bannertop.Destroy();
+        banneropen = false;
+        // A destroyed view can't load again: the next show loads these.
+        bannerView = new BannerView("ADMOB_BANNER_UNIT_ID", AdSize.Banner, AdPosition.Bottom);
+        bannertop = new BannerView("ADMOB_BANNER_UNIT_ID", AdSize.Banner, AdPosition.Top);
     }
 
     public void RequestRewardedVideo()
@@ -150,6 +158,10 @@ public class AdsManager : PersistentSingleton<AdsManager>
             {
                 uid = Social.localUser.id;
             }
+            else
+            {
+                return;
+            }
             Firebase.Database.DatabaseReference router = Router.PlayerWithUID(uid);
             Dictionary<string, System.Object> childUpdates1 = new Dictionary<string, object>();
             Player player = new Player(uid,(DatabaseManager.sugar += 25));
@@ -179,8 +191,6 @@ public class AdsManager : PersistentSingleton<AdsManager>
     {
         MonoBehaviour.print("HandleFailedToReceiveAd event received with message: "
                             + args.Message);
-        RequestInterstitial();
-        interstitial.Show();
     }
 
     public void HandleOnAdOpened(object sender, EventArgs args)
@@ -193,6 +203,7 @@ public class AdsManager : PersistentSingleton<AdsManager>
     public void HandleOnAdClosed(object sender, EventArgs args)
     {
         MonoBehaviour.print("HandleAdClosed event received");
+        RequestInterstitial();
     }
 
     public void HandleOnAdLeftApplication(object sender, EventArgs args)

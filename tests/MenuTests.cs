@@ -120,6 +120,11 @@ public class MenuTests : GameTest
 
         Assert.Contains("User signed in successfully", output);
         Assert.Equal("FBMainMenu", Scene);
+
+        // Signed in through neither provider, a reward has no player record to go to.
+        output = Run("click DisplayAd.OpenDisplayAdPopUp", "click DisplayAd.DisplayRewardVideo", "wait 1");
+        Assert.Contains("Ad: reward video shown", output);
+        Assert.DoesNotContain("NullReferenceException", output);
     }
 
     [Fact]
@@ -271,11 +276,14 @@ public class MenuTests : GameTest
         Assert.Contains("Message: More games", host.Look());
         Run("click MoreGamesUI.CloseMoreGames");
 
-        // The one shown is used up: this ask loads the next, which the following ask shows.
+        // The next was asked for when the one shown closed: this ask shows it.
         string displayAd = Run("click DisplayAd.OpenDisplayAdPopUp", "wait 0.5");
         Assert.Contains("Message: Watch a video for 25 sugars", host.Look());
-        Assert.DoesNotContain("Ad: interstitial shown", displayAd);
-        Assert.Contains("Ad: interstitial shown", Run("click MoreGamesUI.OpenMoreGames"));
+        Assert.Contains("Ad: interstitial shown", displayAd);
+
+        // Offline the next load fails once; it is not asked for again on every frame.
+        Run("click DisplayAd.CloseDisplayAdPopup", "network off", "click MoreGamesUI.OpenMoreGames");
+        Assert.DoesNotContain("HandleFailedToReceiveAd", Run("wait 1"));
     }
 
     [Fact]

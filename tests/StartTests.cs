@@ -104,6 +104,7 @@ public class StartTests : GameTest
         output = Run("key escape", "click OfflinePause.GotoLoginMenu");
         Assert.Equal("Login", Scene);
         Assert.Contains("Ad: banner hidden", output);
+        Assert.Contains("Ad: banner shown at Bottom", Run("click MainMenu.PlayOffline"));
     }
 
     [Fact]

@@ -1,7 +1,8 @@
 /*
  * Stand-in for the Google Mobile Ads (AdMob) plugin: banner, interstitial and reward-video ads.
  * No ad is fetched: online a load succeeds on a later frame, offline it fails with "No network".
- * Showing an ad prints a line ("Ad: ...") and its events follow on later frames.
+ * Showing an ad prints a line ("Ad: ...") and its events follow on later frames. A destroyed ad or
+ * banner view is done with: it loads, shows and calls back no more.
  */
 using System;
 using UnityEngine;
@@ -65,15 +66,17 @@ namespace GoogleMobileAds.Api
         readonly AdPosition position;
         int generation;
         bool shown;
+        bool destroyed;
 
         public BannerView(string adUnitId, AdSize adSize, AdPosition position)
         {
             this.position = position;
         }
 
+        /// <summary>Loads and shows the banner; a destroyed view can't be used again.</summary>
         public void LoadAd(AdRequest request)
         {
-            if (!AdNetwork.Online)
+            if (!AdNetwork.Online || destroyed)
             {
                 return;
             }
@@ -90,6 +93,7 @@ namespace GoogleMobileAds.Api
 
         public void Destroy()
         {
+            destroyed = true;
             generation++;
             if (shown)
             {
@@ -103,6 +107,7 @@ namespace GoogleMobileAds.Api
     public abstract class FullScreenAd
     {
         bool loaded;
+        bool destroyed;
 
         public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
@@ -115,6 +120,10 @@ namespace GoogleMobileAds.Api
             bool online = AdNetwork.Online;
             Engine.Post(() =>
             {
+                if (destroyed)
+                {
+                    return;
+                }
                 if (online)
                 {
                     loaded = true;
@@ -125,6 +134,13 @@ namespace GoogleMobileAds.Api
                     OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = AdNetwork.NoNetwork });
                 }
             });
+        }
+
+        /// <summary>Frees the ad: it no longer loads, shows or calls back.</summary>
+        protected void Free()
+        {
+            destroyed = true;
+            loaded = false;
         }
 
         public bool IsLoaded()
@@ -167,6 +183,11 @@ namespace GoogleMobileAds.Api
         public void Show()
         {
             Show("Ad: interstitial shown", () => { });
+        }
+
+        public void Destroy()
+        {
+            Free();
         }
     }
 
