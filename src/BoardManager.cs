@@ -294,10 +294,9 @@ public class BoardManager : MonoBehaviour
     {
         GameObject timer = GameObject.Find("Timer");
         textClock = timer.GetComponent<TextMeshProUGUI>();
-        DateTime theTime = DateTime.Now;
         minute = LeadingZero((int)Time.timeSinceLevelLoad / 60);
         second = LeadingZero((int)Time.timeSinceLevelLoad % 60);
-        millisecond = theTime.Millisecond + "";
+        millisecond = (int)(Time.timeSinceLevelLoad * 1000) % 1000 + "";
         textClock.text = "Timer\n" + minute + ":" + second + ":" + millisecond;
     }
 

@@ -134,10 +134,9 @@ public class GroupPlayManager : MonoBehaviour {
     {
         GameObject clock = GameObject.Find("Timer");
         textClock = clock.GetComponent<Text>();
-        System.DateTime theTime = System.DateTime.Now;
         minute = LeadingZero((int)Time.timeSinceLevelLoad / 60);
         second = LeadingZero((int)Time.timeSinceLevelLoad % 60);
-        millisecond = theTime.Millisecond + "";
+        millisecond = ((int)(Time.timeSinceLevelLoad * 1000) % 1000).ToString().PadLeft(3, '0');
         textClock.text = "Timer" + "\n" + minute + ":" + second + ":" + millisecond;
     }
     private void TryMove(int x1, int y1, int x2, int y2)

@@ -142,10 +142,9 @@ public class Offline : MonoBehaviour
     {
         GameObject timerObject = GameObject.Find("Timer");
         textClock = timerObject.GetComponent<TextMeshProUGUI>();
-        System.DateTime theTime = System.DateTime.Now;
         minute = LeadingZero((int)(Time.timeSinceLevelLoad / 60));
         second = LeadingZero((int)(Time.timeSinceLevelLoad % 60));
-        millisecond = theTime.Millisecond + "";
+        millisecond = (int)(Time.timeSinceLevelLoad * 1000) % 1000 + "";
         textClock.text = "Timer\n" + minute + ":" + second + ":" + millisecond;  //Show time on canvas
     }
 

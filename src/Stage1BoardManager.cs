@@ -27,6 +27,7 @@ public class Stage1BoardManager : MonoBehaviour
     public Transform target;
 
     bool gameOverCheck = false;
+    bool warningPlayed = false;
     int count;
     int i, j;
     int xx;
@@ -59,9 +60,10 @@ public class Stage1BoardManager : MonoBehaviour
             {
                 CheckPieces();
                 GameTime();
-                if (minute == 1 && second == 49)
+                if (minute == 1 && second == 49 && !warningPlayed)
                 {
                     GameObject.Find("Timer").GetComponent<AudioSource>().Play();
+                    warningPlayed = true;
                 }
                 if (minute >= 2)
                 {
@@ -213,10 +215,9 @@ public class Stage1BoardManager : MonoBehaviour
     {
         GameObject clockUI = GameObject.Find("Timer");
         textClock = clockUI.GetComponent<TextMeshProUGUI>();
-        DateTime updateTime = DateTime.Now;
         minute = (int)(Time.timeSinceLevelLoad / 60f);
         second = (int)(Time.timeSinceLevelLoad % 60f);
-        millisecond = updateTime.Millisecond;
+        millisecond = (int)(Time.timeSinceLevelLoad * 1000f) % 1000;
         textClock.text = "Timer\n" + LeadingZero(minute) + ":"
             + LeadingZero(second) + ":" + millisecond;
     }

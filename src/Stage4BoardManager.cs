@@ -30,6 +30,7 @@ public class Stage4BoardManager : MonoBehaviour
     private int yy;
     private bool hasKilled = false;//checking if a piece has been killed on a turn
     private bool gameOverCheck = false;
+    private bool warningPlayed = false;
 
     private static int minute;
     private static int second;
@@ -59,9 +60,10 @@ public class Stage4BoardManager : MonoBehaviour
             {
                 CheckPieces();
                 GameTime();
-                if (minute == 1 && second == 4)
+                if (minute == 1 && second == 4 && !warningPlayed)
                 {
                     GameObject.Find("Timer").GetComponent<AudioSource>().Play();
+                    warningPlayed = true;
                 }
                 if (minute == 1 && second > 15)
                 {
@@ -280,10 +282,9 @@ public class Stage4BoardManager : MonoBehaviour
         textClock = obj.GetComponent<TextMeshProUGUI>();
 
 
-        DateTime currentTime = System.DateTime.Now;
         minute = (int)Time.timeSinceLevelLoad / 60;
         second = (int)Time.timeSinceLevelLoad % 60;
-        millisecond = currentTime.Millisecond;
+        millisecond = (int)(Time.timeSinceLevelLoad * 1000) % 1000;
 
 
         textClock.text = "Timer\n" + LeadingZero(minute) + ":" + LeadingZero(second) + ":" + millisecond;

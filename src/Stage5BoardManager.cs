@@ -34,6 +34,7 @@ public class Stage5BoardManager : MonoBehaviour
     private int yy;
     private bool hasKilled = false;
     private bool gameOverCheck = false;
+    private bool warningPlayed = false;
     private static int minute;
     private static int second;
     private static int millisecond;
@@ -62,9 +63,10 @@ public class Stage5BoardManager : MonoBehaviour
 
                 /*Timer*/
                 GameTime();
-                if (second == 49)
+                if (second == 49 && !warningPlayed)
                 {
                     GameObject.Find("Timer").GetComponent<AudioSource>().Play();
+                    warningPlayed = true;
                 }
 
                 if (minute == 1)
@@ -199,11 +201,9 @@ public class Stage5BoardManager : MonoBehaviour
         GameObject result = GameObject.Find("Timer");
         textClock = result.GetComponent<TextMeshProUGUI>();
 
-        System.DateTime time = System.DateTime.Now;
-
         minute = (int)(Time.timeSinceLevelLoad/60);
         second = (int)(Time.timeSinceLevelLoad%60);
-        millisecond = time.Millisecond;
+        millisecond = (int)(Time.timeSinceLevelLoad*1000)%1000;
         textClock.text = "Timer\n" + LeadingZero(minute) + ":" + LeadingZero(second) + ":" + millisecond;
     }
 

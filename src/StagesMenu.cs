@@ -93,9 +93,9 @@ public class StagesMenu : MonoBehaviour
         string value = PlayerPrefs.GetString("PlayDate");
         DateTime oldDate = Convert.ToDateTime(value);
         TimeSpan difference = System.DateTime.Now.Subtract(oldDate);
-        int second = 60-Mathf.Abs(System.DateTime.Now.Second - oldDate.Second);
-        int minute = 60 - Mathf.Abs(System.DateTime.Now.Minute - oldDate.Minute);
-        int hour = 24 - Mathf.Abs(System.DateTime.Now.Hour - oldDate.Hour);
+        int second = 59 - difference.Seconds;
+        int minute = 59 - difference.Minutes;
+        int hour = 23 - difference.Hours;
 
         
        

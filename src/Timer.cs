@@ -18,11 +18,9 @@ public class Timer : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        System.DateTime time = System.DateTime.Now;
-
         minute = LeadingZero((int)(Time.time / 60));
         second = LeadingZero((int)(Time.time % 60));
-        string millisecond = time.Millisecond + "";
+        string millisecond = (int)(Time.time * 1000) % 1000 + "";
         textClock.text = "Timer\n" + minute + ":" + second + ":" + millisecond;
     }
 

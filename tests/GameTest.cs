@@ -61,6 +61,13 @@ public abstract class GameTest : IDisposable
         return pieces.Cast<Piece>().Count(p => p != null);
     }
 
+    /// <summary>Checks that a clock text ("Timer", then minutes:seconds:milliseconds) shows this time.</summary>
+    protected static void AssertClock(float time, string clock)
+    {
+        int[] parts = clock.Split('\n', ':').Skip(1).Select(int.Parse).ToArray();
+        Assert.Equal(time, parts[0] * 60 + parts[1] + parts[2] / 1000.0, 0.002);
+    }
+
     /// <summary>Runs the commands and returns everything they printed.</summary>
     protected string Run(params string[] commands)
     {

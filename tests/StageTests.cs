@@ -192,6 +192,7 @@ public class StageTests : GameTest
         Run("click PauseGameModal.ResumeGame", "wait 1", "tap 4 5", "tap 4 3");
         Assert.DoesNotContain("Message: Paused", host.Look());
         Assert.NotEqual(stopped, Timer);
+        AssertClock(Time.timeSinceLevelLoad, Timer);
         Assert.Equal(30, Count(pieces));
 
         Run("key escape", "click PauseGameModal.PlayAgain");
@@ -226,15 +227,17 @@ public class StageTests : GameTest
         Assert.Equal(1, Time.timeScale);
     }
 
-    // Job 9: the buttons unlock from PlayerPrefs StageN = N only; Stage5_Btn opens stage 5's info
-    // and its price (500) enters Stage5.
+    // Job 9: the buttons unlock from PlayerPrefs StageN = N only; the timer counts down to a day
+    // after the last bonus; Stage5_Btn opens stage 5's info and its price (500) enters Stage5.
     [Fact]
     public void StagesMenuUnlocksFromPrefsAndStage5ButtonEntersStage5()
     {
         SignIn(("Stage2", 2), ("Stage3", 2), ("Stage5", 5));
+        PlayerPrefs.SetString("PlayDate", Convert.ToString(DateTime.Now.AddHours(-1).AddMinutes(-2)));
         Run("click MainPanel.OpenStages");
 
         string look = host.Look();
+        Assert.Contains("BonusTimer: 22:57:5", look);
         Assert.Contains("[Stage2_Btn]\n", look);
         Assert.Contains("[Stage3_Btn] (not clickable)", look);
         Assert.Contains("[Stage4_Btn] (not clickable)", look);
@@ -346,8 +349,9 @@ public class StageTests : GameTest
         SignIn();
         EnterStage("StagesMenu.OpenStage1", 1);
 
-        Run("wait 119");
+        Assert.Contains("Sound: TimerWarning\n", Run("wait 119"));
         Assert.DoesNotContain("Time's Up", host.Look());
+        AssertClock(Time.timeSinceLevelLoad, Timer);
 
         string output = Run("wait 1.5");
 
@@ -376,7 +380,8 @@ public class StageTests : GameTest
             string before = Run("wait " + (warning - 1));
             string warned = Run("wait " + (limit - warning));
             Assert.DoesNotContain("TimerWarning", before);
-            Assert.Contains("Sound: TimerWarning", warned);
+            Assert.Contains("Sound: TimerWarning\n", warned);
+            AssertClock(Time.timeSinceLevelLoad, Timer);
             Assert.DoesNotContain("Time's Up", host.Look());
 
             Run("wait 1.5");

@@ -95,6 +95,7 @@ public class StartTests : GameTest
         look = host.Look();
         Assert.DoesNotContain("Paused", look);
         Assert.Contains("Score | 1", look);
+        AssertClock(Time.timeSinceLevelLoad, Find<TMPro.TextMeshProUGUI>("Timer").text);
 
         Run("click OfflinePause.OpenPauseGameModal", "click OfflinePause.PlayAgain", "tap 5 3", "tap 3 3");
         Assert.Equal("Offline", Scene);
@@ -259,6 +260,7 @@ public class StartTests : GameTest
         Assert.StartsWith("Timer\n00:00:", Find<Text>("Timer").text);
         Run("wait 2");
         Assert.StartsWith("Timer\n00:02:", Find<Text>("Timer").text);
+        AssertClock(Time.time, Find<Text>("Timer").text);
         Run(GameOverMoves);
         Assert.Contains("GameOverMessage: You have 7 pieces left so you have mind level of 7", host.Look());
     }
