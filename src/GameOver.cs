@@ -33,6 +33,7 @@ public class GameOver : MonoBehaviour {
         screenTexture.ReadPixels(new Rect(0f, 0f, Screen.width, Screen.height), 0, 0);
         screenTexture.Apply();
         byte[] dataToSave = screenTexture.EncodeToPNG();
+        Destroy(screenTexture);
         string destination = Path.Combine(Application.persistentDataPath, "Screenshot.png");
         File.WriteAllBytes(destination, dataToSave);
 
@@ -45,7 +46,7 @@ public class GameOver : MonoBehaviour {
             AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("parse", "file://" + destination);
             intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
 
-            intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");
+            intentObject.Call<AndroidJavaObject>("setType", "image/png");
             AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
             currentActivity.Call("startActivity", intentObject);

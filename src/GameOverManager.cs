@@ -1231,9 +1231,9 @@ public class GameOverManager : MonoBehaviour
         else if (playerAbility >= 315946 && playerAbility < 322264)
         {
             //51 star for player.
-            if (PlayerPrefs.GetInt("check") != 31594)
+            if (PlayerPrefs.GetInt("check") != 315946)
             {
-                LevelAcheiveReward(31594);
+                LevelAcheiveReward(315946);
             }
             playerLevel = 51;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
@@ -2137,7 +2137,7 @@ public class GameOverManager : MonoBehaviour
         }
 
         //Creating star for concious part of an ability.
-        for (float i = 0; i <= concious; i++)
+        for (float i = 0; i < concious; i++)
         {
             GameObject gameOverPanel = GameObject.FindGameObjectWithTag("Concious");
             GameObject instance = (GameObject)Instantiate(star, gameOverPanel.transform);

@@ -55,7 +55,7 @@ public class GroupPlayManager : MonoBehaviour {
         int x = (int)mouseOver.x;
         int y = (int)mouseOver.y;
 
-        if (Input.GetMouseButtonDown(0) && x >= 0 && y >= 0 && x <= 6 && y <= 6)
+        if (Input.GetMouseButtonDown(0) && !gameOverCheck && x >= 0 && y >= 0 && x <= 6 && y <= 6)
         {
             Debug.Log(selectedPiece);
             if (selectedPiece == null)

@@ -34,6 +34,7 @@ public class MainPanel : MonoBehaviour {
         else
         {
             GameObject.Find("Chest").GetComponent<Animator>().SetTrigger("Normal");
+            anim = true;
         }
 
         string yearsString = PlayerPrefs.GetString("PlayDate");

@@ -53,7 +53,7 @@ public class Offline : MonoBehaviour
             UpdateMouseOver();
             int x = (int)mouseOver.x;
             int y = (int)mouseOver.y;
-            if (Input.GetMouseButtonDown(0))        //every mouse input on the board
+            if (Input.GetMouseButtonDown(0) && !gameOverCheck)        //every mouse input on the board
             {
                 Debug.Log("x: " + x + "y: " + y);
                 if (x >= 0 && y >= 0 && x <= 6 && y <= 6)

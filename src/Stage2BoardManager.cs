@@ -72,7 +72,7 @@ public class Stage2BoardManager : MonoBehaviour
             int x = (int)mouseOver.x;
             int y = (int)mouseOver.y;
 
-            if (Input.GetMouseButtonDown(0))
+            if (Input.GetMouseButtonDown(0) && gameOverCheck == false)
             {
                 if (x >= 0 && y >= 0 && x <= 6 && y <= 6)
                 {

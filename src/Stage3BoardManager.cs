@@ -74,7 +74,7 @@ public class Stage3BoardManager : MonoBehaviour
             int y = (int)mouseOver.y;
 
 
-            if (Input.GetMouseButtonDown(0))
+            if (Input.GetMouseButtonDown(0) && gameOverCheck == false)
             {
                 if (x < 0 || x > 6 || y < 0 || y > 6)
                 {

@@ -77,7 +77,7 @@ public class Stage5BoardManager : MonoBehaviour
             UpdateMouseOver();
             int x = (int)mouseOver.x;
             int y = (int)mouseOver.y;
-            if (Input.GetMouseButtonDown(0) && x >= 0 && y >= 0 && x <= 6 && y <= 6)
+            if (Input.GetMouseButtonDown(0) && !gameOverCheck && x >= 0 && y >= 0 && x <= 6 && y <= 6)
             {
                 if (selectedPiece == null)
                     SelectPiece(x, y);

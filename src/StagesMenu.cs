@@ -88,6 +88,7 @@ public class StagesMenu : MonoBehaviour
         else
         {
             GameObject.Find("Chest").GetComponent<Animator>().SetTrigger("Normal");
+            anim = true;
         }
 
         string value = PlayerPrefs.GetString("PlayDate");

@@ -64,7 +64,7 @@ public class TestPlay : MonoBehaviour
             UpdateMouseOver();
             int x = (int)mouseOver.x;
             int y = (int)mouseOver.y;
-            if (Input.GetMouseButtonDown(0) && x >= 0 && y >= 0 && x <= 6 && y <= 6)
+            if (Input.GetMouseButtonDown(0) && !gameOverCheck && x >= 0 && y >= 0 && x <= 6 && y <= 6)
             {
                 if (selectedPiece == null)
                     SelectPiece(x, y);
@@ -120,7 +120,6 @@ public class TestPlay : MonoBehaviour
                         gameOverObject.SetActive(true);
                         Singleton<UIAudioManager>.s_Instance.GameOverSound();
                         gameOverCheck = true;
-                        Singleton<UIAudioManager>.s_Instance.GameOverSound();
                     }
                 }
             }

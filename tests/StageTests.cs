@@ -37,6 +37,15 @@ public class StageTests : GameTest
         new[] { 6, 2, 4, 2 }, new[] { 5, 4, 5, 2 }, new[] { 4, 2, 6, 2 }, new[] { 4, 0, 4, 2 },
     };
 
+    /// <summary>An 18-move game that ends with fourteen marbles left (conscious exactly 2).</summary>
+    static readonly int[][] FourteenLeft =
+    {
+        new[] { 3, 1, 3, 3 }, new[] { 3, 4, 3, 2 }, new[] { 1, 3, 3, 3 }, new[] { 5, 4, 3, 4 }, new[] { 3, 3, 3, 1 },
+        new[] { 1, 2, 3, 2 }, new[] { 5, 3, 3, 3 }, new[] { 2, 0, 2, 2 }, new[] { 4, 1, 2, 1 }, new[] { 4, 6, 4, 4 },
+        new[] { 2, 5, 4, 5 }, new[] { 4, 4, 4, 6 }, new[] { 2, 4, 4, 4 }, new[] { 2, 2, 2, 0 }, new[] { 3, 2, 3, 4 },
+        new[] { 4, 4, 2, 4 }, new[] { 5, 2, 3, 2 }, new[] { 1, 4, 3, 4 },
+    };
+
     string DatabaseFile
     {
         get { return Path.Combine(folder, "data", "firebase-database.json"); }
@@ -169,6 +178,16 @@ public class StageTests : GameTest
         Assert.Equal(2, stored["countOfOnePieceLeft"].GetValue<int>());
         Assert.Equal(1, stored["playerLevel"].GetValue<int>());
         Assert.Equal(100.3, stored["playerAbilities"].GetValue<double>(), 3);
+
+        // The game is over: a jump still open on the board (3 1 over 4 2) is not taken.
+        Run("tap 3 1", "tap 5 3");
+        Assert.Contains("PiecesLeft: Left | 12\n", host.Look());
+
+        // A whole conscious value (2) gets as many stars as it counts, like the other rows.
+        Run("click GameOver.RestartGame", "wait 1");
+        Play(FourteenLeft);
+        Assert.Contains("ConciousText: 2\n", host.Look());
+        Assert.Equal(new[] { 2, 2, 4, 2, 3 }, new[] { "ConciousStars", "SubConciousStars", "UnConciousStars", "IQLevelStars", "MemoryAbilityStars" }.Select(Stars));
     }
 
     // Job 8 in the ranked game: escape pauses (clock and board stand still), ResumeGame goes on,
@@ -358,6 +377,9 @@ public class StageTests : GameTest
         Assert.Contains("[PlayAgain]", look);
         Assert.DoesNotContain("[NextStage]", look);
         Assert.Equal(0, PlayerPrefs.GetInt("Stage2"));
+
+        Run("tap 5 3", "tap 3 3");
+        Assert.Equal(32, Count(Find<Stage1BoardManager>("Stage1BoardManager").pieces));
     }
 
     // Stage rules that differ: each stage's clock warns 11 s before its own limit (2: 1:30,
@@ -379,8 +401,10 @@ public class StageTests : GameTest
             Assert.Contains("Sound: TimerWarning", warned);
             Assert.DoesNotContain("Time's Up", host.Look());
 
-            Run("wait 1.5");
-            Assert.Contains("StageInfo: Time's Up", host.Look());
+            Run("wait 1.5", "tap 5 3", "tap 3 3");
+            string look = host.Look();
+            Assert.Contains("StageInfo: Time's Up", look);
+            Assert.Contains("PiecesLeft: Left | 32\n", look);
 
             if (stage < 5)
             {

@@ -180,6 +180,10 @@ namespace UnityEngine
                 DestroyComponent(component);
                 component.gameObject.components.Remove(component);
             }
+            else
+            {
+                obj.destroyed = true;
+            }
         }
 
         static void DestroyComponent(Component component)
