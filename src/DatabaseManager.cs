@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Firebase;
 using Firebase.Database;
+using Firebase.Extensions;
 using Firebase.Unity.Editor;
 using Facebook;
 using UnityEngine.UI;
@@ -131,9 +132,13 @@ public class DatabaseManager : MonoBehaviour {
         {
             loginId = Social.localUser.id;
         }
-        Router.Player().GetValueAsync().ContinueWith(task =>
+        Router.Player().GetValueAsync().ContinueWithOnMainThread(task =>
         {
-            if (task.IsCompleted)
+            if (task.IsFaulted || task.IsCanceled)
+            {
+                Debug.LogError("GetValueAsync encountered an error: " + task.Exception);
+            }
+            else if (task.IsCompleted)
             {
                 DataSnapshot snapshot = task.Result;
                 foreach (DataSnapshot childSnapshot in snapshot.Children)
@@ -180,9 +185,13 @@ public class DatabaseManager : MonoBehaviour {
     public void GetFriends(string friendId, string friendName, Texture friendPic)
     {
         var data = new SortFriendList();
-        Router.Player().GetValueAsync().ContinueWith(task =>
+        Router.Player().GetValueAsync().ContinueWithOnMainThread(task =>
         {
-            if (task.IsCompleted)
+            if (task.IsFaulted || task.IsCanceled)
+            {
+                Debug.LogError("GetValueAsync encountered an error: " + task.Exception);
+            }
+            else if (task.IsCompleted)
             {
                 isSearchedFriends = false;
 
@@ -243,9 +252,13 @@ public class DatabaseManager : MonoBehaviour {
         {
             loginId = Social.localUser.id;
         }
-        Router.Player().GetValueAsync().ContinueWith(task =>
+        Router.Player().GetValueAsync().ContinueWithOnMainThread(task =>
         {
-            if (task.IsCompleted)
+            if (task.IsFaulted || task.IsCanceled)
+            {
+                Debug.LogError("GetValueAsync encountered an error: " + task.Exception);
+            }
+            else if (task.IsCompleted)
             {
                 DataSnapshot snapshot = task.Result;
                 foreach (DataSnapshot childSnapshot in snapshot.Children)
@@ -272,9 +285,13 @@ public class DatabaseManager : MonoBehaviour {
         {
             loginId = Social.localUser.id;
         }
-        Router.Player().GetValueAsync().ContinueWith(task =>
+        Router.Player().GetValueAsync().ContinueWithOnMainThread(task =>
         {
-            if (task.IsCompleted)
+            if (task.IsFaulted || task.IsCanceled)
+            {
+                Debug.LogError("GetValueAsync encountered an error: " + task.Exception);
+            }
+            else if (task.IsCompleted)
             {
                 DataSnapshot snapshot = task.Result;
                 foreach (DataSnapshot childSnapshot in snapshot.Children)
@@ -311,9 +328,13 @@ public class DatabaseManager : MonoBehaviour {
         {
             loginId = Social.localUser.id;
         }
-        Router.Player().GetValueAsync().ContinueWith(task =>
+        Router.Player().GetValueAsync().ContinueWithOnMainThread(task =>
         {
-            if (task.IsCompleted)
+            if (task.IsFaulted || task.IsCanceled)
+            {
+                Debug.LogError("GetValueAsync encountered an error: " + task.Exception);
+            }
+            else if (task.IsCompleted)
             {
                 DataSnapshot snapshot = task.Result;
                 foreach (DataSnapshot childSnapshot in snapshot.Children)
@@ -349,9 +370,13 @@ public class DatabaseManager : MonoBehaviour {
         {
             loginId = Social.localUser.id;
         }
-        Router.Player().GetValueAsync().ContinueWith(task =>
+        Router.Player().GetValueAsync().ContinueWithOnMainThread(task =>
         {
-            if (task.IsCompleted)
+            if (task.IsFaulted || task.IsCanceled)
+            {
+                Debug.LogError("GetValueAsync encountered an error: " + task.Exception);
+            }
+            else if (task.IsCompleted)
             {
                 DataSnapshot snapshot = task.Result;
                 foreach (DataSnapshot childSnapshot in snapshot.Children)

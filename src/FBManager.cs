@@ -35,7 +35,7 @@ public class FBManager : MonoBehaviour
     {
         DontDestroyOnLoad(gameObject);
         _instance = this;
-        IsLoggedIn = true;
+        IsLoggedIn = false;
     }
 
     public void FBInit()
@@ -107,6 +107,7 @@ public class FBManager : MonoBehaviour
         yield return www;
         if (www.error != null) Debug.LogError(www.error);
         else callback(www.texture);
+        www.Dispose();
     }
 
 
@@ -126,16 +127,19 @@ public class FBManager : MonoBehaviour
 
         Debug.Log(result.RawResult);
 
-        var pictureUrl = DeserializePictureURL(result.ResultDictionary);
-
-        LoadImgFromURL(pictureUrl, delegate (Texture pictureTexture)
+        foreach (object friend in (List<object>)result.ResultDictionary["data"])
         {
-            if (pictureTexture != null)
+            var pictureUrl = DeserializePictureURL(friend);
+
+            LoadImgFromURL(pictureUrl, delegate (Texture pictureTexture)
             {
-                FriendProfilePic = pictureTexture;
-                Debug.Log(FriendProfilePic);
-            }
-        });
+                if (pictureTexture != null)
+                {
+                    FriendProfilePic = pictureTexture;
+                    Debug.Log(FriendProfilePic);
+                }
+            });
+        }
     }
 
 
@@ -143,6 +147,11 @@ public class FBManager : MonoBehaviour
     {
         FB.API("/me/friends", HttpMethod.GET, delegate (IGraphResult result)
         {
+            if (result.Error != null)
+            {
+                Debug.LogError(result.Error);
+                return;
+            }
             var resultDictionary = (Dictionary<string, object>)Json.Deserialize(result.RawResult);
             friendList = (List<object>)resultDictionary["data"];
             foreach (var dict in friendList)
@@ -156,7 +165,7 @@ public class FBManager : MonoBehaviour
                     DatabaseManager.sharedInstance.GetFriends(FriendFBId, FriendsName, FriendProfilePic);
                 });
             }
-            DatabaseManager.sharedInstance.GetFriends(Instnace.FBId, ProfileName, ProfilePic.texture);
+            DatabaseManager.sharedInstance.GetFriends(Instnace.FBId, ProfileName, ProfilePic != null ? ProfilePic.texture : null);
 
 
         });
@@ -200,6 +209,7 @@ public class FBManager : MonoBehaviour
         WWW www = new WWW(url);
         yield return www;
         FriendProfilePic = www.texture;
+        www.Dispose();
     }
 
 
@@ -230,7 +240,7 @@ public class FBManager : MonoBehaviour
         }
         else
         {
-            Debug.Log("result.error");
+            Debug.LogError(result.Error);
         }
     }
     void DisplayUserName(IResult result)
@@ -241,7 +251,7 @@ public class FBManager : MonoBehaviour
         }
         else
         {
-            Debug.Log("result.error");
+            Debug.LogError(result.Error);
         }
     }
     void DisplayProfilePicture(IGraphResult result)
@@ -302,6 +312,11 @@ public class FBManager : MonoBehaviour
     }
     public void InviteFriends()
     {
+        if (AppLinkUrl == null)
+        {
+            Debug.Log("Error on Invite");
+            return;
+        }
         FB.Mobile.AppInvite(new Uri(AppLinkUrl), new Uri("https://images.example/invite-preview.png"), InviteCallBack);
     }
 

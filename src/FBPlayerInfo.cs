@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using Firebase.Database;
+using Firebase.Extensions;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using UnityEngine.SceneManagement;
@@ -82,12 +83,12 @@ public class FBPlayerInfo : MonoBehaviour
                         foreach (GameObject text in GameObject.FindGameObjectsWithTag("AverageIQ"))
                         {
 
-                            text.GetComponent<TMPro.TextMeshProUGUI>().text = System.Math.Round(DatabaseManager.averageIQ / DatabaseManager.gamePlayed, 2) + string.Empty;
+                            text.GetComponent<TMPro.TextMeshProUGUI>().text = (DatabaseManager.gamePlayed == 0 ? 0 : System.Math.Round(DatabaseManager.averageIQ / DatabaseManager.gamePlayed, 2)) + string.Empty;
                         }
                         foreach (GameObject text in GameObject.FindGameObjectsWithTag("AverageMemory"))
                         {
 
-                            text.GetComponent<TMPro.TextMeshProUGUI>().text = System.Math.Round(DatabaseManager.averageMemory / DatabaseManager.gamePlayed, 2) + string.Empty;
+                            text.GetComponent<TMPro.TextMeshProUGUI>().text = (DatabaseManager.gamePlayed == 0 ? 0 : System.Math.Round(DatabaseManager.averageMemory / DatabaseManager.gamePlayed, 2)) + string.Empty;
                         }
                         foreach (GameObject text in GameObject.FindGameObjectsWithTag("OnePieceLeft"))
                         {
@@ -98,11 +99,11 @@ public class FBPlayerInfo : MonoBehaviour
                     }
                     else
                     {
+                        string googleUid = ((IUserProfile)Social.localUser).id;
+                        Player newPlayer = new Player(googleUid, 1000);
+                        DatabaseManager.sharedInstance.CreateNewPlayer(newPlayer, googleUid);
                         foreach (GameObject text in GameObject.FindGameObjectsWithTag("Sugars"))
                         {
-                            string googleUid = ((IUserProfile)Social.localUser).id;
-                            Player newPlayer = new Player(googleUid, 1000);
-                            DatabaseManager.sharedInstance.CreateNewPlayer(newPlayer, googleUid);
                             text.GetComponent<TMPro.TextMeshProUGUI>().text = 1000 + string.Empty;
 
                         }
@@ -177,12 +178,12 @@ public class FBPlayerInfo : MonoBehaviour
                         foreach (GameObject text in GameObject.FindGameObjectsWithTag("AverageIQ"))
                         {
 
-                            text.GetComponent<TMPro.TextMeshProUGUI>().text = System.Math.Round(DatabaseManager.averageIQ / DatabaseManager.gamePlayed, 2) + string.Empty;
+                            text.GetComponent<TMPro.TextMeshProUGUI>().text = (DatabaseManager.gamePlayed == 0 ? 0 : System.Math.Round(DatabaseManager.averageIQ / DatabaseManager.gamePlayed, 2)) + string.Empty;
                         }
                         foreach (GameObject text in GameObject.FindGameObjectsWithTag("AverageMemory"))
                         {
 
-                            text.GetComponent<TMPro.TextMeshProUGUI>().text = System.Math.Round(DatabaseManager.averageMemory / DatabaseManager.gamePlayed, 2) + string.Empty;
+                            text.GetComponent<TMPro.TextMeshProUGUI>().text = (DatabaseManager.gamePlayed == 0 ? 0 : System.Math.Round(DatabaseManager.averageMemory / DatabaseManager.gamePlayed, 2)) + string.Empty;
                         }
                         foreach (GameObject text in GameObject.FindGameObjectsWithTag("OnePieceLeft"))
                         {
@@ -193,11 +194,11 @@ public class FBPlayerInfo : MonoBehaviour
                     }
                     else
                     {
+                        string newUid = FBManager.Instnace.FBId;
+                        Player newPlayer = new Player(newUid, 1000);
+                        DatabaseManager.sharedInstance.CreateNewPlayer(newPlayer, newUid);
                         foreach (GameObject text in GameObject.FindGameObjectsWithTag("Sugars"))
                         {
-                            string newUid = FBManager.Instnace.FBId;
-                            Player newPlayer = new Player(newUid, 1000);
-                            DatabaseManager.sharedInstance.CreateNewPlayer(newPlayer, newUid);
                             text.GetComponent<TMPro.TextMeshProUGUI>().text = 1000 + string.Empty;
 
                         }
@@ -262,7 +263,10 @@ public class FBPlayerInfo : MonoBehaviour
             {
                 foreach (GameObject image in GameObject.FindGameObjectsWithTag("FBPlayerIcon"))
                 {
-                    image.AddComponent<Image>();
+                    if (image.GetComponent<Image>() == null)
+                    {
+                        image.AddComponent<Image>();
+                    }
                     Image temp = image.GetComponent<Image>();
                     temp.sprite = FBManager.Instnace.ProfilePic;
                 }
@@ -298,7 +302,10 @@ public class FBPlayerInfo : MonoBehaviour
             {
                 foreach (GameObject image in GameObject.FindGameObjectsWithTag("FBPlayerIcon"))
                 {
-                    image.AddComponent<RawImage>();
+                    if (image.GetComponent<RawImage>() == null)
+                    {
+                        image.AddComponent<RawImage>();
+                    }
                     RawImage temp = image.GetComponent<RawImage>();
                     temp.texture = ((IUserProfile)Social.localUser).image;
                 }
@@ -352,8 +359,13 @@ public class FBPlayerInfo : MonoBehaviour
         {
             loginId = ((IUserProfile)Social.localUser).id;
         }
-        Router.PlayerWithUID(loginId).Child("scores").GetValueAsync().ContinueWith(task =>
+        Router.PlayerWithUID(loginId).Child("scores").GetValueAsync().ContinueWithOnMainThread(task =>
         {
+            if (task.IsFaulted || task.IsCanceled)
+            {
+                Debug.LogError("GetValueAsync encountered an error: " + task.Exception);
+                return;
+            }
 
             DataSnapshot obj = task.Result;
             foreach (DataSnapshot _obj in obj.Children)
@@ -375,7 +387,7 @@ public class FBPlayerInfo : MonoBehaviour
     }
     public void SearchScore()
     {
-        if (FBManager.Instnace.FBId == null)
+        if (DatabaseManager.sharedInstance.fbLoggedIn && FBManager.Instnace.FBId == null)
         {
             StartCoroutine(WaitForFBIDScore());
         }

@@ -34,7 +34,7 @@ public class FacebookAcheivements : MonoBehaviour
     }
     public void GetFBFriends()
     {
-        if (FBManager.FriendProfilePic != null)
+        if (FBManager.FriendProfilePic != null || (FBManager.Instnace.friendList != null && FBManager.Instnace.friendList.Count == 0))
         {
             GameObject aEntry = Instantiate(ScoreEntryPanel);
             aEntry.transform.parent = ScoreScrollList.transform;

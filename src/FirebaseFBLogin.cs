@@ -4,6 +4,7 @@ using UnityEngine.SceneManagement;
 using Facebook.Unity;
 using Firebase;
 using Firebase.Auth;
+using Firebase.Extensions;
 
 public class FirebaseFBLogin : MonoBehaviour
 {
@@ -17,7 +18,7 @@ public class FirebaseFBLogin : MonoBehaviour
     {
         string token = Facebook.Unity.LoginResult.AccessTokenKey;
         Credential credential = FacebookAuthProvider.GetCredential(token);
-        auth.SignInWithCredentialAsync(credential).ContinueWith(task => {
+        auth.SignInWithCredentialAsync(credential).ContinueWithOnMainThread(task => {
             if (task.IsCanceled)
             {
                 Debug.LogError("SignInWithCredentialAsync was canceled.");

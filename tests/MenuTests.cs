@@ -86,7 +86,10 @@ public class MenuTests : GameTest
     {
         Seed(Stored(Alex, 10));
         SignInWithFacebook();
-        Assert.Contains("Sugars: 10", host.Look());
+        string card = host.Look();
+        Assert.Contains("Sugars: 10", card);
+        // No game played yet: the averages show 0.
+        Assert.Contains("AverageIQ: 0\n  AverageMemory: 0\n", card);
 
         string output = Run("click GameSugar.Minus25", "wait 2");
 
@@ -109,6 +112,10 @@ public class MenuTests : GameTest
         Assert.Contains("PlayerName: Robin", look);
         Assert.Contains("Sugars: 1000", look);
         Assert.Equal(1000, StoredInt("g-2000001", "sugars"));
+
+        // A stage finished writes a score; the score search reads it for the Play Games player.
+        DatabaseManager.sharedInstance.WriteNewScore("g-2000001", 7, 3);
+        Assert.Contains("Score:7 Mind Level3", Run("click FBPlayerInfo.SearchScore", "wait 0.5"));
     }
 
     [Fact]
@@ -201,6 +208,12 @@ public class MenuTests : GameTest
         int sam = look.IndexOf("FriendNameText: Sam\n  FriendLevel: 5\n", StringComparison.Ordinal);
         int alex = look.IndexOf("FriendNameText: Alex\n  FriendLevel: 2\n", StringComparison.Ordinal);
         Assert.True(kim >= 0 && sam > kim && alex > sam, look);
+
+        // With no friends in the game the ranking shows the player alone.
+        settings["facebook"]["friends"] = new JsonArray();
+        SignInWithFacebook();
+        Run("click FacebookAcheivements.OpenFBAcheivement", "wait 2");
+        Assert.Contains("FriendNameText: Alex\n  FriendLevel: 2\n", host.Look());
     }
 
     [Fact]
@@ -229,6 +242,13 @@ public class MenuTests : GameTest
         Assert.Contains("Success on Invite", invite);
         Assert.Contains("Facebook app request sent: \"Come and Join to play Mind Manager\" to app_non_users", request);
         Assert.Contains("Success on Challenge", request);
+
+        // Opened without an app link: the invite fails without being sent.
+        settings["facebook"].AsObject().Remove("appLink");
+        SignInWithFacebook();
+        string unlinked = Run("click MainPanel.OpenInviteFriends", "wait 0.5");
+        Assert.Contains("Error on Invite", unlinked);
+        Assert.DoesNotContain("ArgumentNullException", unlinked);
     }
 
     [Fact]

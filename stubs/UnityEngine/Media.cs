@@ -327,6 +327,12 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Frees the loaded data; texture is null afterwards.</summary>
+        public void Dispose()
+        {
+            data = null;
+        }
+
         void Finish()
         {
             if (url != null && url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
