@@ -152,7 +152,7 @@ public class AdsManager : PersistentSingleton<AdsManager>
         {
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                uid = FBManager.Instnace.FBId;
+                uid = FBManager.Instance.FBId;
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {

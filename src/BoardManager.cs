@@ -215,7 +215,7 @@ public class BoardManager : MonoBehaviour
                             {
                                 if (DatabaseManager.sharedInstance.fbLoggedIn)
                                 {
-                                    DatabaseManager.sharedInstance.WriteOnePieceCount(FBManager.Instnace.FBId, DatabaseManager.countOfOnePieceLeft = DatabaseManager.countOfOnePieceLeft + piecesCount);
+                                    DatabaseManager.sharedInstance.WriteOnePieceCount(FBManager.Instance.FBId, DatabaseManager.countOfOnePieceLeft = DatabaseManager.countOfOnePieceLeft + piecesCount);
                                 }
                                 else if (DatabaseManager.sharedInstance.googleLoggedIn)
                                 {
@@ -225,7 +225,7 @@ public class BoardManager : MonoBehaviour
                             // Incremented the number of games played
                             if (DatabaseManager.sharedInstance.fbLoggedIn)
                             {
-                                DatabaseManager.sharedInstance.WriteGamePlayed(FBManager.Instnace.FBId, DatabaseManager.gamePlayed = DatabaseManager.gamePlayed + 1);
+                                DatabaseManager.sharedInstance.WriteGamePlayed(FBManager.Instance.FBId, DatabaseManager.gamePlayed = DatabaseManager.gamePlayed + 1);
                             }
                             else if (DatabaseManager.sharedInstance.googleLoggedIn)
                             {

@@ -80,7 +80,7 @@ public class DailyBonusModal : MonoBehaviour
 
         if (DatabaseManager.sharedInstance.fbLoggedIn)
         {
-            player = new Player(FBManager.Instnace.FBId, DatabaseManager.sugar = DatabaseManager.sugar + sugar);
+            player = new Player(FBManager.Instance.FBId, DatabaseManager.sugar = DatabaseManager.sugar + sugar);
 
         }
         else if (DatabaseManager.sharedInstance.googleLoggedIn)
@@ -95,7 +95,7 @@ public class DailyBonusModal : MonoBehaviour
         childUpdates = playerValues;
         if (DatabaseManager.sharedInstance.fbLoggedIn)
         {
-            Router.PlayerWithUID(FBManager.Instnace.FBId).UpdateChildrenAsync(childUpdates);
+            Router.PlayerWithUID(FBManager.Instance.FBId).UpdateChildrenAsync(childUpdates);
         }
         else if (DatabaseManager.sharedInstance.googleLoggedIn)
         {

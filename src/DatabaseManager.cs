@@ -126,7 +126,7 @@ public class DatabaseManager : MonoBehaviour {
     {
         if(fbLoggedIn == true)
         {
-            loginId = FBManager.Instnace.FBId;
+            loginId = FBManager.Instance.FBId;
         }
         else if(googleLoggedIn == true)
         {
@@ -214,7 +214,7 @@ public class DatabaseManager : MonoBehaviour {
 
                         // This case is done to have all the fetched friend data before putting it 
                         // into the screen, otherwise we will get half written values in UI
-                        if (FBManager.Instnace.friendList.Count + 1 == list.Count)
+                        if (FBManager.Instance.friendList.Count + 1 == list.Count)
                         {
                             GameObject.Find("ProgressCircle1").SetActive(false);
                             foreach (SortFriendList person in list)
@@ -246,7 +246,7 @@ public class DatabaseManager : MonoBehaviour {
     {
         if (fbLoggedIn == true)
         {
-            loginId = FBManager.Instnace.FBId;
+            loginId = FBManager.Instance.FBId;
         }
         else if (googleLoggedIn == true)
         {
@@ -279,7 +279,7 @@ public class DatabaseManager : MonoBehaviour {
     {
         if (fbLoggedIn == true)
         {
-            loginId = FBManager.Instnace.FBId;
+            loginId = FBManager.Instance.FBId;
         }
         else if (googleLoggedIn == true)
         {
@@ -322,7 +322,7 @@ public class DatabaseManager : MonoBehaviour {
     {
         if(fbLoggedIn == true)
         {
-            loginId = FBManager.Instnace.FBId;
+            loginId = FBManager.Instance.FBId;
         }
         else if(googleLoggedIn == true)
         {
@@ -364,7 +364,7 @@ public class DatabaseManager : MonoBehaviour {
     {
         if (fbLoggedIn == true)
         {
-            loginId = FBManager.Instnace.FBId;
+            loginId = FBManager.Instance.FBId;
         }
         else if (googleLoggedIn == true)
         {
@@ -410,7 +410,7 @@ public class DatabaseManager : MonoBehaviour {
 
     IEnumerator WaitForFBID()
     {
-        while (FBManager.Instnace.FBId == null)
+        while (FBManager.Instance.FBId == null)
         {
             yield return null;
         }

@@ -10,7 +10,7 @@ public class FBHolder : MonoBehaviour
     public GameObject DialogProilePicture;
     private void Awake()
     {
-        FBManager.Instnace.FBInit();
+        FBManager.Instance.FBInit();
     }
     public void FBLogin()
     {
@@ -31,8 +31,8 @@ public class FBHolder : MonoBehaviour
         {
             if (FB.IsLoggedIn)
             {
-                FBManager.Instnace.IsLoggedIn = true;
-                FBManager.Instnace.GetProfile();
+                FBManager.Instance.IsLoggedIn = true;
+                FBManager.Instance.GetProfile();
                 LevelLoader.Instance.OpenLevelLoader();
                 LevelLoader.Instance.LoadLevel("FBMainMenu");
             }

@@ -18,7 +18,7 @@ public class FBManager : MonoBehaviour
     public List<object> friendList = null;
     public static string FriendFBId { get; set; }
     public static Texture FriendProfilePic { get; set; }
-    public static FBManager Instnace
+    public static FBManager Instance
     {
         get
         {
@@ -165,7 +165,7 @@ public class FBManager : MonoBehaviour
                     DatabaseManager.sharedInstance.GetFriends(FriendFBId, FriendsName, FriendProfilePic);
                 });
             }
-            DatabaseManager.sharedInstance.GetFriends(Instnace.FBId, ProfileName, ProfilePic != null ? ProfilePic.texture : null);
+            DatabaseManager.sharedInstance.GetFriends(Instance.FBId, ProfileName, ProfilePic != null ? ProfilePic.texture : null);
 
 
         });

@@ -26,7 +26,7 @@ public class FBPlayerInfo : MonoBehaviour
         }
         else if (DatabaseManager.sharedInstance.fbLoggedIn)
         {
-            DealWithMenus(FBManager.Instnace.IsLoggedIn);
+            DealWithMenus(FBManager.Instance.IsLoggedIn);
         }
         
         
@@ -112,7 +112,7 @@ public class FBPlayerInfo : MonoBehaviour
 
 
                         DatabaseManager.sharedInstance.WritePlayerLevel(((IUserProfile)Social.localUser).id, 0, 0);
-                        GPGManager.Instace.SaveHighScore(0);
+                        GPGManager.Instance.SaveHighScore(0);
                         GameObject.FindGameObjectWithTag("PlayerLevelText").GetComponent<TMPro.TextMeshProUGUI>().text = 0 + string.Empty;
 
 
@@ -149,7 +149,7 @@ public class FBPlayerInfo : MonoBehaviour
         }
         else if (DatabaseManager.sharedInstance.fbLoggedIn)
         {
-            if (FBManager.Instnace.FBId != null)
+            if (FBManager.Instance.FBId != null)
             {
 
                 DatabaseManager.sharedInstance.Search();
@@ -161,7 +161,7 @@ public class FBPlayerInfo : MonoBehaviour
                 else
                 {
                     LevelLoader.Instance.CloseLevelLoader();
-                    if (DatabaseManager.DatabaseId == FBManager.Instnace.FBId)
+                    if (DatabaseManager.DatabaseId == FBManager.Instance.FBId)
                     {
                         foreach (GameObject obj in GameObject.FindGameObjectsWithTag("PlayerLevelText"))
                         {
@@ -194,7 +194,7 @@ public class FBPlayerInfo : MonoBehaviour
                     }
                     else
                     {
-                        string newUid = FBManager.Instnace.FBId;
+                        string newUid = FBManager.Instance.FBId;
                         Player newPlayer = new Player(newUid, 1000);
                         DatabaseManager.sharedInstance.CreateNewPlayer(newPlayer, newUid);
                         foreach (GameObject text in GameObject.FindGameObjectsWithTag("Sugars"))
@@ -202,16 +202,16 @@ public class FBPlayerInfo : MonoBehaviour
                             text.GetComponent<TMPro.TextMeshProUGUI>().text = 1000 + string.Empty;
 
                         }
-                        DatabaseManager.DatabaseId = FBManager.Instnace.FBId;
+                        DatabaseManager.DatabaseId = FBManager.Instance.FBId;
                         DatabaseManager.sugar = 1000;
 
 
-                        DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, 0, 0);
+                        DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, 0, 0);
                         GameObject.FindGameObjectWithTag("PlayerLevelText").GetComponent<TMPro.TextMeshProUGUI>().text = 0 + string.Empty;
 
 
-                        DatabaseManager.sharedInstance.WriteOnePieceCount(FBManager.Instnace.FBId, 0);
-                        DatabaseManager.sharedInstance.WritePlayerAverageAbility(FBManager.Instnace.FBId, 0, 0);
+                        DatabaseManager.sharedInstance.WriteOnePieceCount(FBManager.Instance.FBId, 0);
+                        DatabaseManager.sharedInstance.WritePlayerAverageAbility(FBManager.Instance.FBId, 0, 0);
                         foreach (GameObject text in GameObject.FindGameObjectsWithTag("OnePieceLeft"))
                         {
 
@@ -247,11 +247,11 @@ public class FBPlayerInfo : MonoBehaviour
     {
         if (isLoggedIn)
         {
-            if (FBManager.Instnace.ProfileName != null)
+            if (FBManager.Instance.ProfileName != null)
             {
                 foreach (GameObject text in  GameObject.FindGameObjectsWithTag("FBPlayerName"))
                 {
-                    text.GetComponent<TMPro.TextMeshProUGUI>().text = FBManager.Instnace.ProfileName;
+                    text.GetComponent<TMPro.TextMeshProUGUI>().text = FBManager.Instance.ProfileName;
                 }
             }
             else
@@ -259,7 +259,7 @@ public class FBPlayerInfo : MonoBehaviour
                 StartCoroutine(WaitForProfileName());
             }
 
-            if (FBManager.Instnace.ProfilePic != null)
+            if (FBManager.Instance.ProfilePic != null)
             {
                 foreach (GameObject image in GameObject.FindGameObjectsWithTag("FBPlayerIcon"))
                 {
@@ -268,7 +268,7 @@ public class FBPlayerInfo : MonoBehaviour
                         image.AddComponent<Image>();
                     }
                     Image temp = image.GetComponent<Image>();
-                    temp.sprite = FBManager.Instnace.ProfilePic;
+                    temp.sprite = FBManager.Instance.ProfilePic;
                 }
             }
             else
@@ -353,7 +353,7 @@ public class FBPlayerInfo : MonoBehaviour
 
         if (DatabaseManager.sharedInstance.fbLoggedIn)
         {
-            loginId = FBManager.Instnace.FBId;
+            loginId = FBManager.Instance.FBId;
         }
         else if (DatabaseManager.sharedInstance.googleLoggedIn)
         {
@@ -387,7 +387,7 @@ public class FBPlayerInfo : MonoBehaviour
     }
     public void SearchScore()
     {
-        if (DatabaseManager.sharedInstance.fbLoggedIn && FBManager.Instnace.FBId == null)
+        if (DatabaseManager.sharedInstance.fbLoggedIn && FBManager.Instance.FBId == null)
         {
             StartCoroutine(WaitForFBIDScore());
         }
@@ -409,7 +409,7 @@ public class FBPlayerInfo : MonoBehaviour
 
     IEnumerator WaitForFBID()
     {
-        while (FBManager.Instnace.FBId == null)
+        while (FBManager.Instance.FBId == null)
         {
             yield return null;
         }
@@ -418,7 +418,7 @@ public class FBPlayerInfo : MonoBehaviour
     }
     IEnumerator WaitForFBIDScore()
     {
-        while (FBManager.Instnace.FBId == null)
+        while (FBManager.Instance.FBId == null)
         {
             yield return null;
         }
@@ -427,20 +427,20 @@ public class FBPlayerInfo : MonoBehaviour
     }
     IEnumerator WaitForProfileName()
     {
-        while (FBManager.Instnace.ProfileName == null)
+        while (FBManager.Instance.ProfileName == null)
         {
             yield return null;
         }
 
-        DealWithMenus(FBManager.Instnace.IsLoggedIn);
+        DealWithMenus(FBManager.Instance.IsLoggedIn);
     }
     IEnumerator WaitForProfilePic()
     {
-        while (FBManager.Instnace.ProfilePic == null)
+        while (FBManager.Instance.ProfilePic == null)
         {
             yield return null;
         }
 
-        DealWithMenus(FBManager.Instnace.IsLoggedIn);
+        DealWithMenus(FBManager.Instance.IsLoggedIn);
     }
 }

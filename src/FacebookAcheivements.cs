@@ -24,7 +24,7 @@ public class FacebookAcheivements : MonoBehaviour
         popup.SetActive(true);
         if (count <= 1)
         {
-            FBManager.Instnace.GetFriendsProfile();
+            FBManager.Instance.GetFriendsProfile();
         }
     }
     public void CloseFBAcheivement()
@@ -34,7 +34,7 @@ public class FacebookAcheivements : MonoBehaviour
     }
     public void GetFBFriends()
     {
-        if (FBManager.FriendProfilePic != null || (FBManager.Instnace.friendList != null && FBManager.Instnace.friendList.Count == 0))
+        if (FBManager.FriendProfilePic != null || (FBManager.Instance.friendList != null && FBManager.Instance.friendList.Count == 0))
         {
             GameObject aEntry = Instantiate(ScoreEntryPanel);
             aEntry.transform.parent = ScoreScrollList.transform;
@@ -52,7 +52,7 @@ public class FacebookAcheivements : MonoBehaviour
             foreach (GameObject goText in FriendsName)
             {
                 TextMeshProUGUI tmpText = goText.GetComponent<TextMeshProUGUI>();
-                tmpText.text = FBManager.Instnace.FriendsName;
+                tmpText.text = FBManager.Instance.FriendsName;
             }
         }
         else

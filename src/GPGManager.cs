@@ -5,7 +5,7 @@ using GooglePlayGames.BasicApi.SavedGame;
 using UnityEngine.SocialPlatforms;
 public class GPGManager : MonoBehaviour
 {
-    public static GPGManager Instace;
+    public static GPGManager Instance;
     static System.Action<bool> qq;
     static System.Action<bool> qr;
     static System.Action<bool> qs;
@@ -20,7 +20,7 @@ public class GPGManager : MonoBehaviour
     }
     public GPGManager()
     {
-        Instace = this;
+        Instance = this;
     }
     public void Login()
     {

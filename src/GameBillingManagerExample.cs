@@ -64,7 +64,7 @@ public class GameBillingManagerExample : MonoBehaviour
     {
         if (DatabaseManager.sharedInstance.fbLoggedIn)
         {
-            logInId = FBManager.Instnace.FBId;
+            logInId = FBManager.Instance.FBId;
         }
         else if (DatabaseManager.sharedInstance.googleLoggedIn)
         {

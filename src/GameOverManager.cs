@@ -103,7 +103,7 @@ public class GameOverManager : MonoBehaviour
         PlayerPrefs.SetInt("check", sugarReward); //This togle check will reward the coins only once at the new level.
         if (DatabaseManager.sharedInstance.fbLoggedIn)
         {
-            player = new Player(FBManager.Instnace.FBId, (DatabaseManager.sugar += sugarReward));
+            player = new Player(FBManager.Instance.FBId, (DatabaseManager.sugar += sugarReward));
         }
         else if (DatabaseManager.sharedInstance.googleLoggedIn)
         {
@@ -118,7 +118,7 @@ public class GameOverManager : MonoBehaviour
         //Updating the Sugar coin to database.
         if (DatabaseManager.sharedInstance.fbLoggedIn)
         {
-            Router.PlayerWithUID(FBManager.Instnace.FBId).UpdateChildrenAsync(gameOverObject);
+            Router.PlayerWithUID(FBManager.Instance.FBId).UpdateChildrenAsync(gameOverObject);
         }
         else if ((DatabaseManager.sharedInstance.googleLoggedIn))
         {
@@ -299,7 +299,7 @@ public class GameOverManager : MonoBehaviour
         //Calculation to update average IQ and memory.
         if (DatabaseManager.sharedInstance.fbLoggedIn)
         {
-            DatabaseManager.sharedInstance.WritePlayerAverageAbility(FBManager.Instnace.FBId, DatabaseManager.averageIQ += iQLevel, DatabaseManager.averageMemory += memoryAbility);
+            DatabaseManager.sharedInstance.WritePlayerAverageAbility(FBManager.Instance.FBId, DatabaseManager.averageIQ += iQLevel, DatabaseManager.averageMemory += memoryAbility);
         }
         else if (DatabaseManager.sharedInstance.googleLoggedIn)
         {
@@ -314,12 +314,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 0;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 100 && playerAbility < 160)
@@ -328,12 +328,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 1;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
 
             //Reward only for more than 100 level.
@@ -348,12 +348,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 2;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
 
             //Reward only for more than 160 level.
@@ -372,12 +372,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 3;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 409 && playerAbility < 654)
@@ -391,12 +391,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 4;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 654 && playerAbility < 1046)
@@ -410,12 +410,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 5;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 1046 && playerAbility < 1673)
@@ -428,12 +428,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 6;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 1673 && playerAbility < 2676)
@@ -446,12 +446,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 7;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 2676 && playerAbility < 4281)
@@ -464,12 +464,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 8;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 4281 && playerAbility < 6849)
@@ -482,12 +482,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 9;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 6849 && playerAbility < 7533)
@@ -500,12 +500,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 10;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 7533 && playerAbility < 8286)
@@ -518,12 +518,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 11;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 8286 && playerAbility < 9114)
@@ -536,12 +536,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 12;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 9114 && playerAbility < 10025)
@@ -554,12 +554,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 13;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 10025 && playerAbility < 11027)
@@ -572,12 +572,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 14;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 11027 && playerAbility < 12129)
@@ -590,12 +590,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 15;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 12129 && playerAbility < 13341)
@@ -608,12 +608,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 16;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 13341 && playerAbility < 14675)
@@ -626,12 +626,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 17;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 14675 && playerAbility < 16142)
@@ -644,12 +644,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 18;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 16142 && playerAbility < 17756)
@@ -662,12 +662,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 19;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 17756 && playerAbility < 19531)
@@ -680,12 +680,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 20;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 19531 && playerAbility < 21485)
@@ -698,12 +698,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 21;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 21485 && playerAbility < 23630)
@@ -716,12 +716,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 22;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 23630 && playerAbility < 25993)
@@ -734,12 +734,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 23;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 25993 && playerAbility < 28592)
@@ -752,12 +752,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 24;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 28592 && playerAbility < 31451)
@@ -770,12 +770,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 25;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 31451 && playerAbility < 34596)
@@ -788,12 +788,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 26;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 34596 && playerAbility < 38055)
@@ -806,12 +806,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 27;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 38055 && playerAbility < 41860)
@@ -824,12 +824,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 28;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 41860 && playerAbility < 46046)
@@ -842,12 +842,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 29;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 46046 && playerAbility < 50650)
@@ -860,12 +860,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 30;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 50650 && playerAbility < 55715)
@@ -878,12 +878,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 31;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 55715 && playerAbility < 61286)
@@ -896,12 +896,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 32;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 61286 && playerAbility < 67414)
@@ -914,12 +914,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 33;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 67414 && playerAbility < 74155)
@@ -932,12 +932,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 34;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 74155 && playerAbility < 81570)
@@ -950,12 +950,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 35;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 81570 && playerAbility < 89727)
@@ -968,12 +968,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 36;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 89727 && playerAbility < 98699)
@@ -986,12 +986,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 37;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 98699 && playerAbility < 108568)
@@ -1004,12 +1004,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 38;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 108568 && playerAbility < 119424)
@@ -1022,12 +1022,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 39;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 119424 && playerAbility < 131366)
@@ -1040,12 +1040,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 40;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 131366 && playerAbility < 144502)
@@ -1058,12 +1058,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 41;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 144502 && playerAbility < 158952)
@@ -1076,12 +1076,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 42;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 158952 && playerAbility < 174847)
@@ -1094,12 +1094,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 43;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 174847 && playerAbility < 192331)
@@ -1112,12 +1112,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 44;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 192331 && playerAbility < 211564)
@@ -1130,12 +1130,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 45;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 211564 && playerAbility < 232720)
@@ -1148,12 +1148,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 46;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 232720 && playerAbility < 255992)
@@ -1166,12 +1166,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 47;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 255992 && playerAbility < 281592)
@@ -1184,12 +1184,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 48;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 281592 && playerAbility < 309751)
@@ -1202,12 +1202,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 49;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 309751 && playerAbility < 315946)
@@ -1220,12 +1220,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 50;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 315946 && playerAbility < 322264)
@@ -1238,12 +1238,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 51;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 322264 && playerAbility < 328709)
@@ -1256,12 +1256,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 52;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 328709 && playerAbility < 335283)
@@ -1274,12 +1274,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 53;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 335283 && playerAbility < 341988)
@@ -1292,12 +1292,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 54;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 341988 && playerAbility < 348827)
@@ -1310,12 +1310,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 55;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 348827 && playerAbility < 355803)
@@ -1328,12 +1328,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 56;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 355803 && playerAbility < 362919)
@@ -1346,12 +1346,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 57;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 362919 && playerAbility < 370177)
@@ -1364,12 +1364,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 58;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 370177 && playerAbility < 377580)
@@ -1382,12 +1382,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 59;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 377580 && playerAbility < 385131)
@@ -1400,12 +1400,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 60;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 385131 && playerAbility < 392833)
@@ -1418,12 +1418,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 61;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 392833 && playerAbility < 406689)
@@ -1436,12 +1436,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 62;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 406689 && playerAbility < 414702)
@@ -1454,12 +1454,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 63;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 414702 && playerAbility < 422996)
@@ -1472,12 +1472,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 64;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 422996 && playerAbility < 431455)
@@ -1490,12 +1490,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 65;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 431455 && playerAbility < 440084)
@@ -1508,12 +1508,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 66;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 440084 && playerAbility < 448885)
@@ -1526,12 +1526,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 67;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 448885 && playerAbility < 457862)
@@ -1544,12 +1544,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 68;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 457862 && playerAbility < 467019)
@@ -1562,12 +1562,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 69;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 467019 && playerAbility < 476359)
@@ -1580,12 +1580,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 70;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 476359 && playerAbility < 485886)
@@ -1598,12 +1598,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 71;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 485886 && playerAbility < 495603)
@@ -1616,12 +1616,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 72;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 495603 && playerAbility < 505515)
@@ -1634,12 +1634,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 73;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 505515 && playerAbility < 515625)
@@ -1652,12 +1652,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 74;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 515625 && playerAbility < 525937)
@@ -1670,12 +1670,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 75;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 525937 && playerAbility < 536455)
@@ -1688,12 +1688,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 76;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 536455 && playerAbility < 547184)
@@ -1706,12 +1706,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 77;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 547184 && playerAbility < 558127)
@@ -1724,12 +1724,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 78;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 558127 && playerAbility < 569289)
@@ -1742,12 +1742,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 79;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 569289 && playerAbility < 580974)
@@ -1760,12 +1760,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 80;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 580974 && playerAbility < 592587)
@@ -1778,12 +1778,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 81;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 592587 && playerAbility < 604438)
@@ -1796,12 +1796,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 82;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 604438 && playerAbility < 616526)
@@ -1814,12 +1814,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 83;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 616526 && playerAbility < 628856)
@@ -1832,12 +1832,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 84;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 628856 && playerAbility < 641433)
@@ -1850,12 +1850,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 85;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 641433 && playerAbility < 654261)
@@ -1868,12 +1868,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 86;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 654261 && playerAbility < 667346)
@@ -1886,12 +1886,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 87;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 667346 && playerAbility < 680692)
@@ -1904,12 +1904,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 88;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 680692 && playerAbility < 694305)
@@ -1922,12 +1922,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 89;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 694305 && playerAbility < 708191)
@@ -1940,12 +1940,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 90;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 708191 && playerAbility < 722354)
@@ -1958,12 +1958,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 91;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 722354 && playerAbility < 736801)
@@ -1976,12 +1976,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 92;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 736801 && playerAbility < 751537)
@@ -1994,12 +1994,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 93;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 751537 && playerAbility < 766567)
@@ -2012,12 +2012,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 94;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 766567 && playerAbility < 781898)
@@ -2030,12 +2030,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 95;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 781898 && playerAbility < 797535)
@@ -2048,12 +2048,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 96;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 797535 && playerAbility < 813485)
@@ -2066,12 +2066,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 97;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 813485 && playerAbility < 829754)
@@ -2084,12 +2084,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 98;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 829754 && playerAbility < 846349)
@@ -2102,12 +2102,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 99;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
         else if (playerAbility >= 846349 && playerAbility < 863275)
@@ -2120,12 +2120,12 @@ public class GameOverManager : MonoBehaviour
             playerLevel = 100;
             if (DatabaseManager.sharedInstance.fbLoggedIn)
             {
-                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instnace.FBId, playerAbility, playerLevel);
+                DatabaseManager.sharedInstance.WritePlayerLevel(FBManager.Instance.FBId, playerAbility, playerLevel);
             }
             else if (DatabaseManager.sharedInstance.googleLoggedIn)
             {
                 DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, playerAbility, playerLevel);
-                GPGManager.Instace.SaveHighScore(playerLevel);
+                GPGManager.Instance.SaveHighScore(playerLevel);
             }
         }
 

@@ -200,7 +200,7 @@ public class GameSugar : MonoBehaviour {
     {
         if (DatabaseManager.sharedInstance.fbLoggedIn == true)
         {
-            uid = FBManager.Instnace.FBId;
+            uid = FBManager.Instance.FBId;
         }
         else if (DatabaseManager.sharedInstance.googleLoggedIn == true)
         {
@@ -221,7 +221,7 @@ public class GameSugar : MonoBehaviour {
     {
         if (DatabaseManager.sharedInstance.fbLoggedIn == true)
         {
-            uid = FBManager.Instnace.FBId;
+            uid = FBManager.Instance.FBId;
         }
         else if (DatabaseManager.sharedInstance.googleLoggedIn == true)
         {

@@ -17,7 +17,7 @@ public class MainPanel : MonoBehaviour {
             
         }else if(DatabaseManager.sharedInstance.googleLoggedIn)
         {
-            GPGManager.Instace.ShowLeaderboard();
+            GPGManager.Instance.ShowLeaderboard();
         }
     }
     void Update()
@@ -65,10 +65,10 @@ public class MainPanel : MonoBehaviour {
     }
     public void OpenInviteFriends()
     {
-        FBManager.Instnace.InviteFriends();
+        FBManager.Instance.InviteFriends();
     }
     public void OpenFBRequest()
     {
-        FBManager.Instnace.AppRequestFriends();
+        FBManager.Instance.AppRequestFriends();
     }
 }

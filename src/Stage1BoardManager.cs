@@ -154,7 +154,7 @@ public class Stage1BoardManager : MonoBehaviour
                             GameObject.FindGameObjectWithTag("StageInfo").GetComponent<TextMeshProUGUI>().text = "Congratulations, you have cleared stage 1 and winning 200 sugar award. Now stage 2 is unlocked";
                             if (DatabaseManager.sharedInstance.fbLoggedIn)
                             {
-                                DatabaseManager.sharedInstance.WriteNewScore(FBManager.Instnace.FBId, score, piecesCount);
+                                DatabaseManager.sharedInstance.WriteNewScore(FBManager.Instance.FBId, score, piecesCount);
                             }
                             else if (DatabaseManager.sharedInstance.googleLoggedIn)
                             {
@@ -187,7 +187,7 @@ public class Stage1BoardManager : MonoBehaviour
         GameObject.FindGameObjectWithTag("StageInfo").GetComponent<TextMeshProUGUI>().text = "Unfortunately, you did not clear the stage";
         if (DatabaseManager.sharedInstance.fbLoggedIn)
         {
-            DatabaseManager.sharedInstance.WriteNewScore(FBManager.Instnace.FBId, score, piecesCount);
+            DatabaseManager.sharedInstance.WriteNewScore(FBManager.Instance.FBId, score, piecesCount);
         }
         else if (DatabaseManager.sharedInstance.googleLoggedIn)
         {

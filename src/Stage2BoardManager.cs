@@ -160,7 +160,7 @@ public class Stage2BoardManager : MonoBehaviour
                                 GameObject.FindGameObjectWithTag("StageInfo").GetComponent<TextMeshProUGUI>().text = "Congratulations, you have cleared stage 2 and winning 400 sugar award. Now stage 3 is unlocked";
                                 if(DatabaseManager.sharedInstance.fbLoggedIn)
                                 {
-                                    DatabaseManager.sharedInstance.WriteNewScore(FBManager.Instnace.FBId,score,piecesCount);
+                                    DatabaseManager.sharedInstance.WriteNewScore(FBManager.Instance.FBId,score,piecesCount);
                                 }
                                 else if(DatabaseManager.sharedInstance.googleLoggedIn)
                                 {
@@ -179,7 +179,7 @@ public class Stage2BoardManager : MonoBehaviour
                         GameObject.FindGameObjectWithTag("StageInfo").GetComponent<TextMeshProUGUI>().text = "Unfortunately, you did not clear the stage";
                         if (DatabaseManager.sharedInstance.fbLoggedIn)
                         {
-                            DatabaseManager.sharedInstance.WriteNewScore(FBManager.Instnace.FBId, score, piecesCount);
+                            DatabaseManager.sharedInstance.WriteNewScore(FBManager.Instance.FBId, score, piecesCount);
                         }
                         else if (DatabaseManager.sharedInstance.googleLoggedIn)
                         {

@@ -199,7 +199,7 @@ public class Stage3BoardManager : MonoBehaviour
                                 // save score into the database
                                 if (DatabaseManager.sharedInstance.fbLoggedIn==true)
                                 {
-                                    DatabaseManager.sharedInstance.WriteNewScore(FBManager.Instnace.FBId, score, piecesCount);
+                                    DatabaseManager.sharedInstance.WriteNewScore(FBManager.Instance.FBId, score, piecesCount);
                                 }
                                 else if (DatabaseManager.sharedInstance.googleLoggedIn==true)
                                 {
@@ -230,7 +230,7 @@ public class Stage3BoardManager : MonoBehaviour
                         // save score into the database
                         if (DatabaseManager.sharedInstance.fbLoggedIn == true)
                         {
-                            DatabaseManager.sharedInstance.WriteNewScore(FBManager.Instnace.FBId, score, piecesCount);
+                            DatabaseManager.sharedInstance.WriteNewScore(FBManager.Instance.FBId, score, piecesCount);
                         }
 
                         if (DatabaseManager.sharedInstance.googleLoggedIn == true)

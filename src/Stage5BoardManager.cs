@@ -145,7 +145,7 @@ public class Stage5BoardManager : MonoBehaviour
 
                             if (DatabaseManager.sharedInstance.fbLoggedIn)
                             {
-                                DatabaseManager.sharedInstance.WriteNewScore(FBManager.Instnace.FBId, score, piecesCount);
+                                DatabaseManager.sharedInstance.WriteNewScore(FBManager.Instance.FBId, score, piecesCount);
                             }
                             else if (DatabaseManager.sharedInstance.googleLoggedIn)
                             {
@@ -165,7 +165,7 @@ public class Stage5BoardManager : MonoBehaviour
                             GameObject.FindGameObjectWithTag("StageInfo").GetComponent<TextMeshProUGUI>().text = "Unfortunately, you did not clear the stage";
                             if (DatabaseManager.sharedInstance.fbLoggedIn)
                             {
-                                DatabaseManager.sharedInstance.WriteNewScore(FBManager.Instnace.FBId, score, piecesCount);
+                                DatabaseManager.sharedInstance.WriteNewScore(FBManager.Instance.FBId, score, piecesCount);
                             }
                             else if (DatabaseManager.sharedInstance.googleLoggedIn)
                             {

@@ -70,7 +70,7 @@ public class StagesMenu : MonoBehaviour
 
     public void OpenFBRequest()
     {
-        FBManager.Instnace.AppRequestFriends();     
+        FBManager.Instance.AppRequestFriends();     
     }
     
 
