@@ -165,7 +165,7 @@ public class AdsManager : PersistentSingleton<AdsManager>
             Firebase.Database.DatabaseReference router = Router.PlayerWithUID(uid);
             Dictionary<string, System.Object> childUpdates1 = new Dictionary<string, object>();
             Player player = new Player(uid,(DatabaseManager.sugar += 25));
-            Dictionary<string, System.Object> itemdata = player.ToDictionary1();
+            Dictionary<string, System.Object> itemdata = player.ToDictionarySugars();
             Dictionary<string, System.Object> itemd = new Dictionary<string, System.Object>();
             itemd = itemdata;
             router.UpdateChildrenAsync(itemd);

@@ -89,7 +89,7 @@ public class DailyBonusModal : MonoBehaviour
 
         }
 
-        Dictionary<string, object> playerValues = player.ToDictionary1();
+        Dictionary<string, object> playerValues = player.ToDictionarySugars();
         Dictionary<string, object> childUpdates = new Dictionary<string, object>();
 
         childUpdates = playerValues;

@@ -293,9 +293,9 @@ public class FBManager : MonoBehaviour
     {
         string challengeTitle = "Come and Join to play Mind Manager";
         var suggestedFriend = new List<object>() { "app_non_users" };
-        FB.AppRequest(challengeTitle, null, suggestedFriend, null, null, null, null, AppReCallBack);
+        FB.AppRequest(challengeTitle, null, suggestedFriend, null, null, null, null, AppRequestFriendsCallBack);
     }
-    void AppReCallBack(IAppRequestResult result)
+    void AppRequestFriendsCallBack(IAppRequestResult result)
     {
         if (result.Cancelled)
         {

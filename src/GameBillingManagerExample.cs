@@ -73,7 +73,7 @@ public class GameBillingManagerExample : MonoBehaviour
         if (purchase.SKU == PRODUCT_400_SUGARS)
         {
             Player p = new Player(logInId, DatabaseManager.sugar = DatabaseManager.sugar + 400);
-            Dictionary<string, System.Object> S = p.ToDictionary1();
+            Dictionary<string, System.Object> S = p.ToDictionarySugars();
             Dictionary<string, System.Object> S2 = new Dictionary<string, System.Object>();
 
             S2 = S;
@@ -91,7 +91,7 @@ public class GameBillingManagerExample : MonoBehaviour
         else if (purchase.SKU == PRODUCT_1000_SUGARS)
         {
             Player p = new Player(logInId, DatabaseManager.sugar = DatabaseManager.sugar + 1000);
-            Dictionary<string, System.Object> S = p.ToDictionary1();
+            Dictionary<string, System.Object> S = p.ToDictionarySugars();
             Dictionary<string, System.Object> S2 = new Dictionary<string, System.Object>();
 
             S2 = S;
@@ -107,7 +107,7 @@ public class GameBillingManagerExample : MonoBehaviour
         else if (purchase.SKU == PRODUCT_5000_SUGARS)
         {
             Player p = new Player(logInId, DatabaseManager.sugar = DatabaseManager.sugar + 5000);
-            Dictionary<string, System.Object> S = p.ToDictionary1();
+            Dictionary<string, System.Object> S = p.ToDictionarySugars();
             Dictionary<string, System.Object> S2 = new Dictionary<string, System.Object>();
 
             S2 = S;
@@ -124,7 +124,7 @@ public class GameBillingManagerExample : MonoBehaviour
         else if (purchase.SKU == PRODUCT_10000_SUGARS)
         {
             Player p = new Player(logInId, DatabaseManager.sugar = DatabaseManager.sugar + 10000);
-            Dictionary<string, System.Object> S = p.ToDictionary1();
+            Dictionary<string, System.Object> S = p.ToDictionarySugars();
             Dictionary<string, System.Object> S2 = new Dictionary<string, System.Object>();
 
             S2 = S;
@@ -141,7 +141,7 @@ public class GameBillingManagerExample : MonoBehaviour
         else if (purchase.SKU == PRODUCT_100000_SUGARS)
         {
             Player p = new Player(logInId, DatabaseManager.sugar = DatabaseManager.sugar + 100000);
-            Dictionary<string, System.Object> S = p.ToDictionary1();
+            Dictionary<string, System.Object> S = p.ToDictionarySugars();
             Dictionary<string, System.Object> S2 = new Dictionary<string, System.Object>();
 
             S2 = S;
@@ -158,7 +158,7 @@ public class GameBillingManagerExample : MonoBehaviour
         else if (purchase.SKU == PRODUCT_1000000_SUGARS)
         {
             Player p = new Player(logInId, DatabaseManager.sugar = DatabaseManager.sugar + 1000000);
-            Dictionary<string, System.Object> S = p.ToDictionary1();
+            Dictionary<string, System.Object> S = p.ToDictionarySugars();
             Dictionary<string, System.Object> S2 = new Dictionary<string, System.Object>();
 
             S2 = S;

@@ -111,7 +111,7 @@ public class GameOverManager : MonoBehaviour
         }
 
         //Converting object into dictionary so that we can pass into db.
-        Dictionary<string, object> playerSugar = player.ToDictionary1();
+        Dictionary<string, object> playerSugar = player.ToDictionarySugars();
         Dictionary<string, object> gameOverObject = new Dictionary<string, object>();
         gameOverObject = playerSugar;
 

@@ -210,7 +210,7 @@ public class GameSugar : MonoBehaviour {
         Dictionary<string, object> playerValues = new Dictionary<string, object>();
 
         Player player = new Player(uid, DatabaseManager.sugar = DatabaseManager.sugar - sugar);
-        playerValues = player.ToDictionary1();
+        playerValues = player.ToDictionarySugars();
 
         childUpdates = playerValues;
 
@@ -231,7 +231,7 @@ public class GameSugar : MonoBehaviour {
         Dictionary<string, object> playerValues = new Dictionary<string, object>();
 
         Player player = new Player(uid, DatabaseManager.sugar = DatabaseManager.sugar + sugar);
-        playerValues = player.ToDictionary1();
+        playerValues = player.ToDictionarySugars();
 
         childUpdates = playerValues;
 

@@ -93,7 +93,7 @@ public class Player
 
         return result;
     }
-    public Dictionary<string, object> ToDictionary1()
+    public Dictionary<string, object> ToDictionarySugars()
     {
         Dictionary<string, object> result = new Dictionary<string, object>
         {
