@@ -479,7 +479,7 @@ public class BoardManager : MonoBehaviour
     void UpdateMouseOver()
     {
         // INITIALIZE MOUSE POSITION
-        if (!(bool)Camera.main)
+        if (!Camera.main)
         {
             return;
         }
@@ -506,7 +506,7 @@ public class BoardManager : MonoBehaviour
     void UpdatePieceDrag(Piece p)
     {
         // IF NOT VALID MOUSE POINT THEN RETURN.
-        if (!(bool)Camera.main)
+        if (!Camera.main)
         {
             return;
         }

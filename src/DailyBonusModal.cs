@@ -85,7 +85,7 @@ public class DailyBonusModal : MonoBehaviour
         }
         else if (DatabaseManager.sharedInstance.googleLoggedIn)
         {
-            player = new Player(((IUserProfile)Social.localUser).id, DatabaseManager.sugar = DatabaseManager.sugar + sugar);
+            player = new Player(Social.localUser.id, DatabaseManager.sugar = DatabaseManager.sugar + sugar);
 
         }
 
@@ -99,7 +99,7 @@ public class DailyBonusModal : MonoBehaviour
         }
         else if (DatabaseManager.sharedInstance.googleLoggedIn)
         {
-            Router.PlayerWithUID(((IUserProfile)Social.localUser).id).UpdateChildrenAsync(childUpdates);
+            Router.PlayerWithUID(Social.localUser.id).UpdateChildrenAsync(childUpdates);
 
         }
         foreach (GameObject text in GameObject.FindGameObjectsWithTag("Sugars"))

@@ -143,8 +143,7 @@ public class DatabaseManager : MonoBehaviour {
                 DataSnapshot snapshot = task.Result;
                 foreach (DataSnapshot childSnapshot in snapshot.Children)
                 {
-                    IDictionary dictUser = (IDictionary)childSnapshot.Value;
-                    Player player = new Player((IDictionary<string, object>)dictUser, string.Empty);
+                    Player player = new Player((IDictionary<string, object>)childSnapshot.Value, string.Empty);
                     if (loginId == player.fbId)
                     {
                         // This finds the Id of the currently login player in firebase database
@@ -200,8 +199,7 @@ public class DatabaseManager : MonoBehaviour {
                 // This finds the friends of a player in the fetched array which has all friends
                 foreach (DataSnapshot childSnapshot in childSnapshotFriend.Children)
                 {
-                    IDictionary dictUser = (IDictionary)childSnapshot.Value;
-                    Player player = new Player((IDictionary<string, object>)dictUser, string.Empty);
+                    Player player = new Player((IDictionary<string, object>)childSnapshot.Value, string.Empty);
                     
                     if (friendId == player.fbId)
                     {
@@ -263,8 +261,7 @@ public class DatabaseManager : MonoBehaviour {
                 DataSnapshot snapshot = task.Result;
                 foreach (DataSnapshot childSnapshot in snapshot.Children)
                 {
-                    IDictionary dictUser = (IDictionary)childSnapshot.Value;
-                    Player player = new Player((IDictionary<string, object>)dictUser, 0);
+                    Player player = new Player((IDictionary<string, object>)childSnapshot.Value, 0);
                     if (loginId == player.fbId)
                     {
                         countOfOnePieceLeft = player.countOfOnePieceLeft;
@@ -296,8 +293,7 @@ public class DatabaseManager : MonoBehaviour {
                 DataSnapshot snapshot = task.Result;
                 foreach (DataSnapshot childSnapshot in snapshot.Children)
                 {
-                    IDictionary dictUser = (IDictionary)childSnapshot.Value;
-                    Player player = new Player((IDictionary<string, object>)dictUser, 0.0);
+                    Player player = new Player((IDictionary<string, object>)childSnapshot.Value, 0.0);
                     if (loginId == player.fbId)
                     {
                         // This finds the Id of the currently login player in firebase database
@@ -339,8 +335,7 @@ public class DatabaseManager : MonoBehaviour {
                 DataSnapshot snapshot = task.Result;
                 foreach (DataSnapshot childSnapshot in snapshot.Children)
                 {
-                    IDictionary dictUser = (IDictionary)childSnapshot.Value;
-                    Player player = new Player((IDictionary<string, object>)dictUser, 0.0);
+                    Player player = new Player((IDictionary<string, object>)childSnapshot.Value, 0.0);
                     if (loginId == player.fbId)
                     {
                         // This finds the Id of the currently login player in firebase database
@@ -381,8 +376,7 @@ public class DatabaseManager : MonoBehaviour {
                 DataSnapshot snapshot = task.Result;
                 foreach (DataSnapshot childSnapshot in snapshot.Children)
                 {
-                    IDictionary dictUser = (IDictionary)childSnapshot.Value;
-                    Player player = new Player((IDictionary<string, object>)dictUser, 0);
+                    Player player = new Player((IDictionary<string, object>)childSnapshot.Value, 0);
                     if (loginId == player.fbId)
                     {
                         countOfOnePieceLeft = player.countOfOnePieceLeft;

@@ -54,7 +54,7 @@ public class FBPlayerInfo : MonoBehaviour
         if (DatabaseManager.sharedInstance.googleLoggedIn)
         {
 
-            if (((IUserProfile)Social.localUser).id != null)
+            if (Social.localUser.id != null)
             {
 
                 DatabaseManager.sharedInstance.Search();
@@ -66,7 +66,7 @@ public class FBPlayerInfo : MonoBehaviour
                 else
                 {
                     LevelLoader.Instance.CloseLevelLoader();
-                    if (DatabaseManager.DatabaseId == ((IUserProfile)Social.localUser).id)
+                    if (DatabaseManager.DatabaseId == Social.localUser.id)
                     {
                         foreach (GameObject obj in GameObject.FindGameObjectsWithTag("PlayerLevelText"))
                         {
@@ -99,7 +99,7 @@ public class FBPlayerInfo : MonoBehaviour
                     }
                     else
                     {
-                        string googleUid = ((IUserProfile)Social.localUser).id;
+                        string googleUid = Social.localUser.id;
                         Player newPlayer = new Player(googleUid, 1000);
                         DatabaseManager.sharedInstance.CreateNewPlayer(newPlayer, googleUid);
                         foreach (GameObject text in GameObject.FindGameObjectsWithTag("Sugars"))
@@ -107,17 +107,17 @@ public class FBPlayerInfo : MonoBehaviour
                             text.GetComponent<TMPro.TextMeshProUGUI>().text = 1000 + string.Empty;
 
                         }
-                        DatabaseManager.DatabaseId = ((IUserProfile)Social.localUser).id;
+                        DatabaseManager.DatabaseId = Social.localUser.id;
                         DatabaseManager.sugar = 1000;
 
 
-                        DatabaseManager.sharedInstance.WritePlayerLevel(((IUserProfile)Social.localUser).id, 0, 0);
+                        DatabaseManager.sharedInstance.WritePlayerLevel(Social.localUser.id, 0, 0);
                         GPGManager.Instance.SaveHighScore(0);
                         GameObject.FindGameObjectWithTag("PlayerLevelText").GetComponent<TMPro.TextMeshProUGUI>().text = 0 + string.Empty;
 
 
-                        DatabaseManager.sharedInstance.WriteOnePieceCount(((IUserProfile)Social.localUser).id, 0);
-                        DatabaseManager.sharedInstance.WritePlayerAverageAbility(((IUserProfile)Social.localUser).id, 0, 0);
+                        DatabaseManager.sharedInstance.WriteOnePieceCount(Social.localUser.id, 0);
+                        DatabaseManager.sharedInstance.WritePlayerAverageAbility(Social.localUser.id, 0, 0);
                         foreach (GameObject text in GameObject.FindGameObjectsWithTag("OnePieceLeft"))
                         {
 
@@ -284,11 +284,11 @@ public class FBPlayerInfo : MonoBehaviour
         if (isLoggedIn)
         {
 
-            if (((IUserProfile)Social.localUser).userName != null)
+            if (Social.localUser.userName != null)
             {
                 foreach (GameObject text in  GameObject.FindGameObjectsWithTag("FBPlayerName"))
                 {
-                    text.GetComponent<TMPro.TextMeshProUGUI>().text = ((IUserProfile)Social.localUser).userName;
+                    text.GetComponent<TMPro.TextMeshProUGUI>().text = Social.localUser.userName;
                 }
             }
             else
@@ -298,7 +298,7 @@ public class FBPlayerInfo : MonoBehaviour
 
 
 
-            if (((IUserProfile)Social.localUser).image != null)
+            if (Social.localUser.image != null)
             {
                 foreach (GameObject image in GameObject.FindGameObjectsWithTag("FBPlayerIcon"))
                 {
@@ -307,7 +307,7 @@ public class FBPlayerInfo : MonoBehaviour
                         image.AddComponent<RawImage>();
                     }
                     RawImage temp = image.GetComponent<RawImage>();
-                    temp.texture = ((IUserProfile)Social.localUser).image;
+                    temp.texture = Social.localUser.image;
                 }
             }
             else
@@ -318,7 +318,7 @@ public class FBPlayerInfo : MonoBehaviour
     }
     IEnumerator WaitForGoogleIDGoogle()
     {
-        while (((IUserProfile)Social.localUser).id == null)
+        while (Social.localUser.id == null)
         {
             yield return null;
         }
@@ -327,7 +327,7 @@ public class FBPlayerInfo : MonoBehaviour
     }
     IEnumerator WaitForProfileNameGoogle()
     {
-        while (((IUserProfile)Social.localUser).userName == null)
+        while (Social.localUser.userName == null)
         {
             yield return null;
         }
@@ -336,7 +336,7 @@ public class FBPlayerInfo : MonoBehaviour
     }
     IEnumerator WaitForProfilePicGoogle()
     {
-        while (((IUserProfile)Social.localUser).image == null)
+        while (Social.localUser.image == null)
         {
             yield return null;
         }
@@ -357,7 +357,7 @@ public class FBPlayerInfo : MonoBehaviour
         }
         else if (DatabaseManager.sharedInstance.googleLoggedIn)
         {
-            loginId = ((IUserProfile)Social.localUser).id;
+            loginId = Social.localUser.id;
         }
         Router.PlayerWithUID(loginId).Child("scores").GetValueAsync().ContinueWithOnMainThread(task =>
         {

@@ -2140,7 +2140,7 @@ public class GameOverManager : MonoBehaviour
         for (float i = 0; i < concious; i++)
         {
             GameObject gameOverPanel = GameObject.FindGameObjectWithTag("Concious");
-            GameObject instance = (GameObject)Instantiate(star, gameOverPanel.transform);
+            GameObject instance = Instantiate(star, gameOverPanel.transform);
             instance.transform.Translate(conciousStarDistance, 0.0f, 0.0f);
         }
 
@@ -2148,7 +2148,7 @@ public class GameOverManager : MonoBehaviour
         for (int j = 0; j < subConcious; j++)
         {
             GameObject gameOverPanel1 = GameObject.FindGameObjectWithTag("SubConcious");
-            GameObject instance1 = (GameObject)Instantiate(star, gameOverPanel1.transform);
+            GameObject instance1 = Instantiate(star, gameOverPanel1.transform);
         }
 
         //Creating star for unconcious part of an ability.
@@ -2156,21 +2156,21 @@ public class GameOverManager : MonoBehaviour
         for (int k = 0; k < unConcious; k++)
         {
             GameObject gameOverPanel2 = GameObject.FindGameObjectWithTag("Unconcious");
-            GameObject instance2 = (GameObject)Instantiate(star, gameOverPanel2.transform);
+            GameObject instance2 = Instantiate(star, gameOverPanel2.transform);
         }
 
         //Creating star for IQLevel part of an ability.
         for (int l = 0; l < iQLevel; l++)
         {
             GameObject gameOverPanel3 = GameObject.FindGameObjectWithTag("IQLevel");
-            GameObject instance3 = (GameObject)Instantiate(star, gameOverPanel3.transform);
+            GameObject instance3 = Instantiate(star, gameOverPanel3.transform);
         }
 
         //Creating star for memoryAbility part of an ability.
         for (int m = 0; m < memoryAbility; m++)
         {
             GameObject gameOverPanel4 = GameObject.FindGameObjectWithTag("MemoryAbility");
-            GameObject instance4 = (GameObject)Instantiate(star, gameOverPanel4.transform);
+            GameObject instance4 = Instantiate(star, gameOverPanel4.transform);
         }
     }
 }

@@ -173,7 +173,7 @@ public class GroupPlayManager : MonoBehaviour {
                         {
                             pieces[(x1 + x2) / 2, (y1 + y2) / 2] = null;
                             Destroy(pieceToKill.gameObject);
-                            GameObject boardPiecess = Instantiate(boardPieces) as GameObject;
+                            GameObject boardPiecess = Instantiate(boardPieces);
                             boardPiecess.transform.SetParent(transform);
                             MoveObject(boardPiecess);
                             hasKilled = true;
@@ -281,7 +281,7 @@ public class GroupPlayManager : MonoBehaviour {
     }
     private void GeneratePiece(int x, int y)
     {
-        GameObject go = Instantiate(boardPieces) as GameObject;
+        GameObject go = Instantiate(boardPieces);
         go.transform.SetParent(transform);
         Piece p = go.GetComponent<Piece>();
         pieces[x, y] = p;

@@ -511,7 +511,7 @@ public class Stage3BoardManager : MonoBehaviour
 
     private void GeneratePiece(int x, int y)
     {
-        GameObject go = Instantiate(boardPieces) as GameObject;
+        GameObject go = Instantiate(boardPieces);
         go.transform.SetParent(transform);
         Piece p = go.GetComponent<Piece>();
         pieces[x, y] = p;

@@ -510,7 +510,7 @@ public class Stage4BoardManager : MonoBehaviour
 
     private void GeneratePiece(int x, int y)
     {
-        GameObject go = Instantiate(boardPieces) as GameObject;
+        GameObject go = Instantiate(boardPieces);
         go.transform.SetParent(transform);
         Piece p = go.GetComponent<Piece>();
         pieces[x, y] = p;

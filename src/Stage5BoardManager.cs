@@ -259,7 +259,7 @@ public class Stage5BoardManager : MonoBehaviour
                             pieces[(x1 + x2) / 2, (y1 + y2) / 2] = null;
                             Destroy(p.gameObject);
 
-                            GameObject result = Instantiate(boardPieces) as GameObject;
+                            GameObject result = Instantiate(boardPieces);
                             result.transform.SetParent(transform);
 
 
@@ -406,7 +406,7 @@ public class Stage5BoardManager : MonoBehaviour
 
     private void GeneratePiece(int x, int y)
     {
-        GameObject result = Instantiate(boardPieces) as GameObject;
+        GameObject result = Instantiate(boardPieces);
         result.transform.SetParent(transform);
 
         Piece p = result.GetComponent<Piece>();

@@ -182,7 +182,7 @@ public class TestPlay : MonoBehaviour
                             pieces[(x1 + x2) / 2, (y1 + y2) / 2] = null;
                             Destroy(p.gameObject);
 
-                            GameObject result = Instantiate(boardPieces) as GameObject;
+                            GameObject result = Instantiate(boardPieces);
                             result.transform.SetParent(transform);
 
 
@@ -329,7 +329,7 @@ public class TestPlay : MonoBehaviour
     #endregion
     private void GeneratePiece(int x, int y)
     {
-        GameObject result = Instantiate(boardPieces) as GameObject;
+        GameObject result = Instantiate(boardPieces);
         result.transform.SetParent(transform);
         Piece p = result.GetComponent<Piece>();
         pieces[x, y] = p;

@@ -762,7 +762,7 @@ public class Tutorial : MonoBehaviour
                         {
                             pieces[(x1 + x2) / 2, (y1 + y2) / 2] = null;
                             Destroy(p.gameObject);
-                            GameObject g = Instantiate(boardPieces) as GameObject;
+                            GameObject g = Instantiate(boardPieces);
                             g.transform.SetParent(transform);
                             MoveObject(g);
                             hasKilled = true;
@@ -889,7 +889,7 @@ public class Tutorial : MonoBehaviour
 
     void GeneratePiece(int x, int y)
     {
-        GameObject go = Instantiate(boardPieces) as GameObject;
+        GameObject go = Instantiate(boardPieces);
         go.transform.SetParent(transform);
         Piece p = go.GetComponent<Piece>();
         pieces[x, y] = p;
