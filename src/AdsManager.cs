@@ -163,12 +163,9 @@ public class AdsManager : PersistentSingleton<AdsManager>
                 return;
             }
             Firebase.Database.DatabaseReference router = Router.PlayerWithUID(uid);
-            Dictionary<string, System.Object> childUpdates1 = new Dictionary<string, object>();
             Player player = new Player(uid,(DatabaseManager.sugar += 25));
             Dictionary<string, System.Object> itemdata = player.ToDictionarySugars();
-            Dictionary<string, System.Object> itemd = new Dictionary<string, System.Object>();
-            itemd = itemdata;
-            router.UpdateChildrenAsync(itemd);
+            router.UpdateChildrenAsync(itemdata);
             GameObject[] sugarsText = GameObject.FindGameObjectsWithTag("Sugars");
             foreach (GameObject sug in sugarsText)
             {

@@ -39,7 +39,6 @@ public class DailyBonusModal : MonoBehaviour
 
         string savedDate = PlayerPrefs.GetString("PlayDate");
 
-        string newdatestring = System.Convert.ToString(newDate);
         oldDate = Convert.ToDateTime(savedDate);
 
         difference = newDate.Subtract(oldDate);
@@ -90,16 +89,13 @@ public class DailyBonusModal : MonoBehaviour
         }
 
         Dictionary<string, object> playerValues = player.ToDictionarySugars();
-        Dictionary<string, object> childUpdates = new Dictionary<string, object>();
-
-        childUpdates = playerValues;
         if (DatabaseManager.sharedInstance.fbLoggedIn)
         {
-            Router.PlayerWithUID(FBManager.Instance.FBId).UpdateChildrenAsync(childUpdates);
+            Router.PlayerWithUID(FBManager.Instance.FBId).UpdateChildrenAsync(playerValues);
         }
         else if (DatabaseManager.sharedInstance.googleLoggedIn)
         {
-            Router.PlayerWithUID(Social.localUser.id).UpdateChildrenAsync(childUpdates);
+            Router.PlayerWithUID(Social.localUser.id).UpdateChildrenAsync(playerValues);
 
         }
         foreach (GameObject text in GameObject.FindGameObjectsWithTag("Sugars"))

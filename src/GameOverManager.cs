@@ -112,17 +112,15 @@ public class GameOverManager : MonoBehaviour
 
         //Converting object into dictionary so that we can pass into db.
         Dictionary<string, object> playerSugar = player.ToDictionarySugars();
-        Dictionary<string, object> gameOverObject = new Dictionary<string, object>();
-        gameOverObject = playerSugar;
 
         //Updating the Sugar coin to database.
         if (DatabaseManager.sharedInstance.fbLoggedIn)
         {
-            Router.PlayerWithUID(FBManager.Instance.FBId).UpdateChildrenAsync(gameOverObject);
+            Router.PlayerWithUID(FBManager.Instance.FBId).UpdateChildrenAsync(playerSugar);
         }
         else if ((DatabaseManager.sharedInstance.googleLoggedIn))
         {
-            Router.PlayerWithUID(Social.localUser.id).UpdateChildrenAsync(gameOverObject);
+            Router.PlayerWithUID(Social.localUser.id).UpdateChildrenAsync(playerSugar);
         }
 
         //Opening level achieved notification box.
@@ -2148,7 +2146,7 @@ public class GameOverManager : MonoBehaviour
         for (int j = 0; j < subConcious; j++)
         {
             GameObject gameOverPanel1 = GameObject.FindGameObjectWithTag("SubConcious");
-            GameObject instance1 = Instantiate(star, gameOverPanel1.transform);
+            Instantiate(star, gameOverPanel1.transform);
         }
 
         //Creating star for unconcious part of an ability.
@@ -2156,21 +2154,21 @@ public class GameOverManager : MonoBehaviour
         for (int k = 0; k < unConcious; k++)
         {
             GameObject gameOverPanel2 = GameObject.FindGameObjectWithTag("Unconcious");
-            GameObject instance2 = Instantiate(star, gameOverPanel2.transform);
+            Instantiate(star, gameOverPanel2.transform);
         }
 
         //Creating star for IQLevel part of an ability.
         for (int l = 0; l < iQLevel; l++)
         {
             GameObject gameOverPanel3 = GameObject.FindGameObjectWithTag("IQLevel");
-            GameObject instance3 = Instantiate(star, gameOverPanel3.transform);
+            Instantiate(star, gameOverPanel3.transform);
         }
 
         //Creating star for memoryAbility part of an ability.
         for (int m = 0; m < memoryAbility; m++)
         {
             GameObject gameOverPanel4 = GameObject.FindGameObjectWithTag("MemoryAbility");
-            GameObject instance4 = Instantiate(star, gameOverPanel4.transform);
+            Instantiate(star, gameOverPanel4.transform);
         }
     }
 }

@@ -206,15 +206,10 @@ public class GameSugar : MonoBehaviour {
         {
             uid = Social.Active.localUser.id;
         }
-        Dictionary<string, object> childUpdates = new Dictionary<string, object>();
-        Dictionary<string, object> playerValues = new Dictionary<string, object>();
-
         Player player = new Player(uid, DatabaseManager.sugar = DatabaseManager.sugar - sugar);
-        playerValues = player.ToDictionarySugars();
+        Dictionary<string, object> playerValues = player.ToDictionarySugars();
 
-        childUpdates = playerValues;
-
-        Router.PlayerWithUID(uid).UpdateChildrenAsync(childUpdates);
+        Router.PlayerWithUID(uid).UpdateChildrenAsync(playerValues);
     }
 
     public void AddSugar(int sugar)
@@ -227,14 +222,9 @@ public class GameSugar : MonoBehaviour {
         {
             uid = Social.Active.localUser.id;
         }
-        Dictionary<string, object> childUpdates = new Dictionary<string, object>();
-        Dictionary<string, object> playerValues = new Dictionary<string, object>();
-
         Player player = new Player(uid, DatabaseManager.sugar = DatabaseManager.sugar + sugar);
-        playerValues = player.ToDictionarySugars();
+        Dictionary<string, object> playerValues = player.ToDictionarySugars();
 
-        childUpdates = playerValues;
-
-        Router.PlayerWithUID(uid).UpdateChildrenAsync(childUpdates);
+        Router.PlayerWithUID(uid).UpdateChildrenAsync(playerValues);
     }
 }

@@ -106,7 +106,6 @@ public class Stage2BoardManager : MonoBehaviour
     private void CheckPieces()
     {
         int blankCount = 0; // the blank spot
-        int count0 = 0;
         int available = 0;
         int countR0 = 0;
         int countR6 = 0;

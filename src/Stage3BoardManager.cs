@@ -110,7 +110,6 @@ public class Stage3BoardManager : MonoBehaviour
     private void CheckPieces()
     {
         int pieceCount = 0;
-        int pieceCountWithAfterScan = 0;
         int piece = 0;
         int row0 = 0;
         int row6 = 0;
