@@ -158,7 +158,7 @@ public class BoardManager : MonoBehaviour
     {
       
          
-        int count = 0, a = 0, b = 0, d = 0, e = 0, i = 0, j = 0, k = 0, l = 0;
+        int count = 0, isolatedPieces = 0, piecesOnBoard = 0, row0 = 0, row6 = 0, column0 = 0, column6 = 0, diagonal1 = 0, diagonal2 = 0;
         yy = 0;
         
         while (yy < 7)
@@ -171,26 +171,26 @@ public class BoardManager : MonoBehaviour
                 {
                     count = pieces[xx, yy].CheckNearByPieces(pieces, xx, yy);
 
-                    d = pieces[xx, yy].CheckRow0(pieces);
+                    row0 = pieces[xx, yy].CheckRow0(pieces);
 
-                    e = pieces[xx, yy].CheckRow6(pieces);
+                    row6 = pieces[xx, yy].CheckRow6(pieces);
 
-                    i = pieces[xx, yy].CheckColumn0(pieces);
+                    column0 = pieces[xx, yy].CheckColumn0(pieces);
 
-                    j = pieces[xx, yy].CheckColumn6(pieces);
+                    column6 = pieces[xx, yy].CheckColumn6(pieces);
 
-                    k = pieces[xx, yy].CheckDiagonal1(pieces);
+                    diagonal1 = pieces[xx, yy].CheckDiagonal1(pieces);
 
-                    l = pieces[xx, yy].CheckDiagonal2(pieces);
+                    diagonal2 = pieces[xx, yy].CheckDiagonal2(pieces);
 
                     if (count == 1)
                     {
-                        a++;
+                        isolatedPieces++;
                     }
 
                     if (count == 1 || count == 2)
                     {
-                        b++;
+                        piecesOnBoard++;
                     }
                 }
 
@@ -198,7 +198,7 @@ public class BoardManager : MonoBehaviour
                 {
                   
 
-                    if (a == b || a == b - d - e - i - j - k - l )
+                    if (isolatedPieces == piecesOnBoard || isolatedPieces == piecesOnBoard - row0 - row6 - column0 - column6 - diagonal1 - diagonal2 )
                         {
                          
                             gameOverObject.SetActive(true);

@@ -396,10 +396,10 @@ public class FBPlayerInfo : MonoBehaviour
             GetScore((List<Player> result) =>
             {
                 playerList = result;
-                foreach (Player tmpEnemy in playerList)
+                foreach (Player scoreEntry in playerList)
                 {
-                    score = tmpEnemy.score;
-                    mindLevel = tmpEnemy.mindLevel;
+                    score = scoreEntry.score;
+                    mindLevel = scoreEntry.mindLevel;
                     Debug.Log("Score:" + score + " Mind Level" + mindLevel);
 
                 }

@@ -2137,38 +2137,38 @@ public class GameOverManager : MonoBehaviour
         //Creating star for concious part of an ability.
         for (float i = 0; i < concious; i++)
         {
-            GameObject gameOverPanel = GameObject.FindGameObjectWithTag("Concious");
-            GameObject instance = Instantiate(star, gameOverPanel.transform);
+            GameObject conciousPanel = GameObject.FindGameObjectWithTag("Concious");
+            GameObject instance = Instantiate(star, conciousPanel.transform);
             instance.transform.Translate(conciousStarDistance, 0.0f, 0.0f);
         }
 
         //Creating star for subConcious part of an ability.
         for (int j = 0; j < subConcious; j++)
         {
-            GameObject gameOverPanel1 = GameObject.FindGameObjectWithTag("SubConcious");
-            Instantiate(star, gameOverPanel1.transform);
+            GameObject subConciousPanel = GameObject.FindGameObjectWithTag("SubConcious");
+            Instantiate(star, subConciousPanel.transform);
         }
 
         //Creating star for unconcious part of an ability.
 
         for (int k = 0; k < unConcious; k++)
         {
-            GameObject gameOverPanel2 = GameObject.FindGameObjectWithTag("Unconcious");
-            Instantiate(star, gameOverPanel2.transform);
+            GameObject unConciousPanel = GameObject.FindGameObjectWithTag("Unconcious");
+            Instantiate(star, unConciousPanel.transform);
         }
 
         //Creating star for IQLevel part of an ability.
         for (int l = 0; l < iQLevel; l++)
         {
-            GameObject gameOverPanel3 = GameObject.FindGameObjectWithTag("IQLevel");
-            Instantiate(star, gameOverPanel3.transform);
+            GameObject iqLevelPanel = GameObject.FindGameObjectWithTag("IQLevel");
+            Instantiate(star, iqLevelPanel.transform);
         }
 
         //Creating star for memoryAbility part of an ability.
         for (int m = 0; m < memoryAbility; m++)
         {
-            GameObject gameOverPanel4 = GameObject.FindGameObjectWithTag("MemoryAbility");
-            Instantiate(star, gameOverPanel4.transform);
+            GameObject memoryAbilityPanel = GameObject.FindGameObjectWithTag("MemoryAbility");
+            Instantiate(star, memoryAbilityPanel.transform);
         }
     }
 }

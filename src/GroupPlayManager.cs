@@ -78,7 +78,7 @@ public class GroupPlayManager : MonoBehaviour {
     private void CheckPieces()
     {
         int leftPieces = 0;
-        int lookWhichPieces = 0;
+        int piecesOnBoard = 0;
         int row0 = 0;
         int row6 = 0;
         int column0 = 0;
@@ -106,12 +106,12 @@ public class GroupPlayManager : MonoBehaviour {
                     }
                     if (nearByPieces == 1 || nearByPieces == 2)
                     {
-                        lookWhichPieces += 1;
+                        piecesOnBoard += 1;
                     }
                 }
                 if (yy == 6 && xx == 6)
                 {
-                    if (leftPieces == lookWhichPieces || leftPieces == (lookWhichPieces - row0 - row6 -column0 - column6 -diagonal1- diagonal2))
+                    if (leftPieces == piecesOnBoard || leftPieces == (piecesOnBoard - row0 - row6 -column0 - column6 -diagonal1- diagonal2))
                     {
                         gameOverObject.SetActive(true);
                         GameObject gameOverMessage = GameObject.FindGameObjectWithTag("GameOverMessage");
@@ -173,9 +173,9 @@ public class GroupPlayManager : MonoBehaviour {
                         {
                             pieces[(x1 + x2) / 2, (y1 + y2) / 2] = null;
                             Destroy(pieceToKill.gameObject);
-                            GameObject boardPiecess = Instantiate(boardPieces);
-                            boardPiecess.transform.SetParent(transform);
-                            MoveObject(boardPiecess);
+                            GameObject marble = Instantiate(boardPieces);
+                            marble.transform.SetParent(transform);
+                            MoveObject(marble);
                             hasKilled = true;
                             Score();
                             PiecesLeft();
@@ -222,8 +222,8 @@ public class GroupPlayManager : MonoBehaviour {
     private void Score()
     {
         score++;
-        GameObject scoree = GameObject.FindGameObjectWithTag("score");
-        Text txtScore = scoree.GetComponent<Text>();
+        GameObject scoreObject = GameObject.FindGameObjectWithTag("score");
+        Text txtScore = scoreObject.GetComponent<Text>();
         txtScore.text = "Score" + "\n" + score;
     }
     private void EndTurn()

@@ -37,13 +37,13 @@ public class MainPanel : MonoBehaviour {
             anim = true;
         }
 
-        string yearsString = PlayerPrefs.GetString("PlayDate");
-        DateTime playerprefDate = Convert.ToDateTime(yearsString);
+        string savedDate = PlayerPrefs.GetString("PlayDate");
+        DateTime playerprefDate = Convert.ToDateTime(savedDate);
         TimeSpan ts = DateTime.Now.Subtract(playerprefDate);
         int sec = DateTime.Now.Second - playerprefDate.Second;
         int seconds = 60 - Mathf.Abs(sec);
-        int mili = DateTime.Now.Minute - playerprefDate.Minute;
-        int miliseconds = 60 - Mathf.Abs(mili);
+        int min = DateTime.Now.Minute - playerprefDate.Minute;
+        int minutes = 60 - Mathf.Abs(min);
         int hou = DateTime.Now.Hour - playerprefDate.Hour;
         int hours = 24 - Mathf.Abs(hou);
     }

@@ -186,9 +186,9 @@ public class Offline : MonoBehaviour
                         {
                             pieces[(x1 + x2) / 2, (y1 + y2) / 2] = null;
                             Destroy(p.gameObject);       //Destroy the piece that has been killed by destroying the gameobject
-                            GameObject emptybox = Instantiate(boardPieces);      //Instantiate a new empty cell
-                            emptybox.transform.SetParent(transform);
-                            MoveObject(emptybox);
+                            GameObject marble = Instantiate(boardPieces);      //Instantiate a copy of the captured marble
+                            marble.transform.SetParent(transform);
+                            MoveObject(marble);
                             hasKilled = true;
                             Score();
                             PiecesLeft();
@@ -314,9 +314,9 @@ public class Offline : MonoBehaviour
     {
         GameObject p = Instantiate(boardPieces);  //instantiate how much pieces are required
         p.transform.SetParent(transform);
-        Piece go = p.GetComponent<Piece>();
-        pieces[x, y] = go;
-        MovePiece(go, x, y);        //move the piece to its default position
+        Piece piece = p.GetComponent<Piece>();
+        pieces[x, y] = piece;
+        MovePiece(piece, x, y);        //move the piece to its default position
     }
 
     private void MovePiece(Piece p, int x, int y)   //function to move the pieces

@@ -265,9 +265,9 @@ public class Stage1BoardManager : MonoBehaviour
                             // then kill and remove
                             pieces[(x1 + x2) / 2, (y1 + y2) / 2] = null;
                             Destroy(otherPiece.gameObject);
-                            GameObject board = Instantiate(boardPieces);
-                            board.transform.SetParent(transform);
-                            MoveObject(board);
+                            GameObject marble = Instantiate(boardPieces);
+                            marble.transform.SetParent(transform);
+                            MoveObject(marble);
                             hasKilled = true;
                             Score();
                             PiecesLeft();
@@ -312,8 +312,8 @@ public class Stage1BoardManager : MonoBehaviour
     private void PiecesLeft()
     {
         piecesCount = piecesCount - 1;
-        GameObject scoreGameObject = GameObject.FindGameObjectWithTag("piecesLeft");
-        TextMeshProUGUI text = scoreGameObject.GetComponent<TextMeshProUGUI>();
+        GameObject piecesLeftObject = GameObject.FindGameObjectWithTag("piecesLeft");
+        TextMeshProUGUI text = piecesLeftObject.GetComponent<TextMeshProUGUI>();
         text.text = "Left\n" + piecesCount;
     }
     //update the score
@@ -395,9 +395,9 @@ public class Stage1BoardManager : MonoBehaviour
 
     private void GeneratePiece(int x, int y)
     {
-        GameObject board = Instantiate(boardPieces);
-        board.transform.SetParent(transform);
-        Piece p = board.GetComponent<Piece>();
+        GameObject marble = Instantiate(boardPieces);
+        marble.transform.SetParent(transform);
+        Piece p = marble.GetComponent<Piece>();
         pieces[x, y] = p;
         MovePiece(p, x, y);
     }

@@ -103,9 +103,9 @@ public class Stage5BoardManager : MonoBehaviour
 
     private void CheckPieces()
     {
-        int pieces_in_1_row = 0;
+        int isolated_pieces = 0;
         int not_empty_pieces = 0;
-        int count_1 = 0, count_2 = 0, count_3 = 0, count_4 = 0, count_5 = 0, count_6 = 0;
+        int row0 = 0, row6 = 0, column0 = 0, column6 = 0, diagonal1 = 0, diagonal2 = 0;
         
         for (yy = 0; yy < 7; yy ++)
         {
@@ -115,14 +115,14 @@ public class Stage5BoardManager : MonoBehaviour
                 if (pieces[xx,yy] != null)
                 {
                     int count = pieces[xx, yy].CheckNearByPieces(pieces, xx, yy);
-                    count_1 = pieces[xx, yy].CheckRow0(pieces);
-                    count_2 = pieces[xx, yy].CheckRow6(pieces);
-                    count_3 = pieces[xx, yy].CheckColumn0(pieces);
-                    count_4 = pieces[xx, yy].CheckColumn6(pieces);
-                    count_5 = pieces[xx, yy].CheckDiagonal1(pieces);
-                    count_6 = pieces[xx, yy].CheckDiagonal2(pieces);
+                    row0 = pieces[xx, yy].CheckRow0(pieces);
+                    row6 = pieces[xx, yy].CheckRow6(pieces);
+                    column0 = pieces[xx, yy].CheckColumn0(pieces);
+                    column6 = pieces[xx, yy].CheckColumn6(pieces);
+                    diagonal1 = pieces[xx, yy].CheckDiagonal1(pieces);
+                    diagonal2 = pieces[xx, yy].CheckDiagonal2(pieces);
 
-                    if (count == 1) pieces_in_1_row++; 
+                    if (count == 1) isolated_pieces++; 
                         
                     if (count == 1 || count == 2) not_empty_pieces++; 
                    
@@ -130,7 +130,7 @@ public class Stage5BoardManager : MonoBehaviour
                 
                 if (yy == 6 && xx == 6)
                 {
-                    if (pieces_in_1_row == not_empty_pieces || pieces_in_1_row == not_empty_pieces - count_1 - count_2 - count_3 - count_4 - count_5 - count_6)
+                    if (isolated_pieces == not_empty_pieces || isolated_pieces == not_empty_pieces - row0 - row6 - column0 - column6 - diagonal1 - diagonal2)
                     {
                         if (not_empty_pieces <= 1 && second <= 59)
                         {
